@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Web;
+using Newtonsoft.Json;
+
+namespace PanTypes
+{
+    public class Filedata
+    {
+        public int id { get; set; }
+        public int firmwareId { get; set; }
+        public int modelDefinitionId { get; set; }
+        public string name { get; set; }
+        public string version { get; set; }
+        public string versionH { get; set; }
+        public int size { get; set; }
+        public int requiredSize { get; set; }
+        public string checksum { get; set; }
+        public string downloadUrl { get; set; }
+        public string dateCreated { get; set; }
+        public object lastUpdated { get; set; }
+        public int typeId { get; set; }
+        public object minVersion { get; set; }
+        public int deviceCategoryId { get; set; }
+        public string description { get; set; }
+        public string versionHPadded { get; set; }
+        public bool requiresReset { get; set; }
+    }
+
+    public class FileList
+    {
+        public List<Filedata> filedata { get; set; }
+    }
+    public class PanCloudMgr
+    {
+        FileList m_fileList = null;
+       
+        public PanCloudMgr()
+        {
+        }
+        public FileList GetFileListOnCloud(ref bool bOk)
+        {
+            bOk = false;
+            m_fileList = new FileList();
+            try
+            {
+                bOk = GetFileListRequest(ref m_fileList);
+           }
+            catch (Exception ex)
+            {
+                return m_fileList;
+            }
+            return m_fileList;
+            
+        }
+        private static bool GetFileListRequest(ref FileList fileList)
+        {
+            string strResult = "";
+            try
+            {
+
+                var client = new HttpClient();
+
+                client.DefaultRequestHeaders.Accept.Clear();
+                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                var queryString = HttpUtility.ParseQueryString(string.Empty);
+                // Request headers
+                client.DefaultRequestHeaders.Add("Ocp-Apim-Subscription-Key", "<SUBSCRIPTION_KEY>");
+                var uri = "https://firmware-api.example/IoT/v1/api/devices/firmware/url/?tubeSerialNumber=0&detectorSerialNumber=0&digitalBoardSerialNumber=PCBA-10214-0001%7C13%7CS10575%7C160711%7CCRE-010003";
+                var response = client.GetAsync(uri);
+                if (response.Result.IsSuccessStatusCode)
+                {
+                    strResult = response.Result.Content.ReadAsStringAsync().Result;
+                    strResult = "{ \"filedata\": " + strResult + "}";
+                    fileList = (FileList)JsonConvert.DeserializeObject(strResult, typeof(FileList));
+                }
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+
+            return true;
+        }
+        public bool DownLoadFile(string strDownLoadFilenameUrl, string strFilename)
+        {
+            try
+            {
+                var client = new HttpClient();
+
+                client.DefaultRequestHeaders.Accept.Clear();
+                strDownLoadFilenameUrl = "https://www.posttestserver.com/data/2017/02/27/07.47.461115140731";
+
+                 var response = client.GetAsync(strDownLoadFilenameUrl);
+                if (response.Result.IsSuccessStatusCode)
+                {
+                    //This is your file in a bytearray!   
+                    var fileBytes = response.Result.Content.ReadAsByteArrayAsync().Result;
+
+                    if (File.Exists(strFilename))
+                    {
+                        File.Delete(strFilename);
+                    }
+                    String strContentDecode = System.Text.Encoding.Default.GetString(fileBytes);
+                 
+                    if (strContentDecode.Contains("TLS_SNI"))
+                    {
+                        //Edit file from  posttestserver
+                        string strSubKey = "Upload contains PUT data:";
+                        int iFrom = strContentDecode.IndexOf(strSubKey) + strSubKey.Length + 1;
+                        strContentDecode = strContentDecode.Substring(iFrom, strContentDecode.Length - iFrom);
+            
+                        //Edit file from  posttestserver
+                    }
+                    else
+                    { 
+                        //Edit file from  custom server
+                        int iFrom = strContentDecode.IndexOf("filename=");
+                        strContentDecode = strContentDecode.Substring(iFrom, strContentDecode.Length - iFrom);
+                        iFrom = strContentDecode.IndexOf(".VID") + 9;
+                        int iTo = 43;
+                        strContentDecode = strContentDecode.Substring(iFrom, strContentDecode.Length - iFrom -iTo);
+                        //Edit file from  custom server
+                    }
+                    byte[] bytesSaveToFile;
+                    bytesSaveToFile = System.Text.Encoding.Default.GetBytes(strContentDecode);
+                    System.IO.File.WriteAllBytes(strFilename, bytesSaveToFile);
+
+                }
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+            return true;
+        }
+        public bool UploadFile(string strFilename)
+        {
+            bool bResult = false;
+            try
+            {
+                using (var httpClientHandler = new HttpClientHandler())
+                {
+                    var fileStream = new FileInfo(strFilename);
+                    var address = "https://posttestserver.com/post.php";
+
+                    using (var httpClient = new HttpClient(httpClientHandler) { BaseAddress = new Uri(address) })
+                    {
+                        var content = new StreamContent(fileStream.OpenRead())
+                        {
+                            Headers = { ContentDisposition = new ContentDispositionHeaderValue("attachment") { FileName = fileStream.Name } }
+                        };
+                        var response = httpClient.PutAsync(address, content).Result;
+
+                        if (response.IsSuccessStatusCode)
+                        {
+                            var message = response.Content.ReadAsStringAsync().Result;
+                            bResult = true;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                return bResult;
+            }
+
+            return bResult;
+        }
+    }
+}
