@@ -467,4 +467,69 @@ namespace GageViewMovie
         UNI_DIRECTIONAL,
         BI_DIRECTIONAL
     }
+    /// <summary>
+    /// Commands a DAC fires to its listeners; the number is passed as the paramCmd int.
+    /// </summary>
+    public enum Dac_Cmd
+    {
+        CMD_UPDATE_GRID_VIEW
+    }
+
+    /// <summary>
+    /// MUT_LAST is the count of the DAC gain multipliers and sizes DacMasterStructure's array.
+    /// </summary>
+    public enum MULTIPLIER
+    {
+        MUT_LAST
+    }
+
+    /// <summary>
+    /// The enums below are stored in .VID files as 4-byte ints and cast from them as read; only the
+    /// members the program compares with are named.
+    /// </summary>
+    public enum PROBE_NAME
+    {
+    }
+
+    /// <summary>
+    /// Contact, angle and dual, the order of DgsProbeType's library kinds and CDgsProbeInfo's type
+    /// names, so a dual probe is 2.
+    /// </summary>
+    public enum PROBE_TYPE
+    {
+        PT_DUAL_PROBE = 2
+    }
+
+    public enum PULSER_SELECT
+    {
+    }
+
+    public enum PULSER_TYPE
+    {
+    }
+
+    /// <summary>
+    /// Full wave, half wave positive and half wave negative (0 to 2) are rectified; RF is 3.
+    /// </summary>
+    public enum RECTIFY_TYPE
+    {
+        RECTIFY_RF = 3
+    }
+
+    public enum REFLECTOR_TYPE
+    {
+    }
+
+    /// <summary>
+    /// OFF is 0 so an unset switch reads as off.
+    /// </summary>
+    public enum SWITCH
+    {
+        OFF = 0,
+        ON = 1
+    }
+
+    public enum TVG_MODE
+    {
+    }
 }

@@ -180,7 +180,7 @@ namespace GageViewMovie
         {
             cSetupData setupData = Global.gageMovieFile.m_MovieFileInfo.m_SetupData;
             if (setupData.m_eScreenType == EScreenType.Screen_Inspection &&
-                setupData.m_swPullOutMode == ESwitchWireMode.Switch_Pull_Disable) return true;
+                setupData.m_swPullOutMode == SWITCH.OFF) return true;
             return false;
         }
         /// <summary>

@@ -7,7 +7,6 @@ using System.Windows.Threading;
 using System.Windows.Input;
 using System.IO;
 using System.Linq;
-using PanelTypes;
 using PanTypes;
 
 namespace GageViewMovie

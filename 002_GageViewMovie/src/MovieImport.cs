@@ -148,4 +148,18 @@ namespace GageViewMovie
             Date = CreateDt;
         }
     }
+
+    /// <summary>
+    /// A recording in the cloud store: MovieImportData with the address it downloads from.
+    /// </summary>
+    public class MovieImportCloudData : MovieImportData
+    {
+        public string Url { get; set; }
+
+        public MovieImportCloudData(string SurveyNM, string CreateDt, string DownloadUrl)
+            : base(SurveyNM, CreateDt)
+        {
+            Url = DownloadUrl;
+        }
+    }
 }

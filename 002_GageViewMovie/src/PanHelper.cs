@@ -227,7 +227,7 @@ namespace GageViewMovie
             float offset_x_d_cos = (float)(1.0 / Math.Cos(offset_x * 0.017453292519943295));
             // calculate distance in us for first leg
             float us_value;
-            if (setupData.m_eCscMode == CSC_MODE.UT_CSC_OFF)
+            if (setupData.m_eCscMode == ECscMode.CSC_Off)
             {
                 // csc off, 1st leg is thickness
                 us_value = Thick2Us(setupData, setupData.m_fThick) * offset_x_d_cos;

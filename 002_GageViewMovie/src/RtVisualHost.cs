@@ -715,7 +715,7 @@ namespace GageViewMovie
             // fields stay as they were, which is null on the first call.
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     m_DacBrush = m_Epoch650_DacBrush;
                     m_DgsBrush = m_Epoch650_DgsBrush;
                     m_DacPen1 = m_Epoch650_DacPen1;
@@ -1328,7 +1328,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1367,7 +1367,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1406,7 +1406,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1445,7 +1445,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1484,7 +1484,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1523,7 +1523,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1562,7 +1562,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1601,7 +1601,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1636,7 +1636,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1671,7 +1671,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1710,7 +1710,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1749,7 +1749,7 @@ namespace GageViewMovie
         {
             switch (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType)
             {
-                case EDeviceType.DEVICE_650:
+                case EDeviceType.DEVICE_EPOCH650:
                     switch (Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme)
                     {
                         case EColorScheme.COLOR_Factory:
@@ -1959,7 +1959,7 @@ namespace GageViewMovie
                 for (int i = 0; i < Global.gageMovieFile.m_MovieFileInfo.m_iLegCount; i++)
                 {
                     fBeg = Global.gageMovieFile.m_MovieFileInfo.m_arLegArray[0] + fXOffset;
-                    if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_650)
+                    if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_EPOCH650)
                     {
                         var tmpVal = m_setupdata.m_fDelay_us/10.3f;
                         // On the 650 the shift is 27 - 14 * (delay / 10.3), truncated to an
@@ -2342,7 +2342,7 @@ namespace GageViewMovie
         {
             var drawRect = new Rect();
 
-            if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_650)
+            if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_EPOCH650)
             {
                 drawRect.Height = m_iScreenHeight - m_iRulerHeight - m_iWaveFormBegY + 28 + 1 + 25;
             }

@@ -87,7 +87,7 @@ namespace GageViewMovie
                 { oVideoFileBlock.m_WaveformData.m_iMinData[i] = (uint)fOldH; }
                 if (((float)oVideoFileBlock.m_WaveformData.m_iMaxData[i]) > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iMaxData[i] = (uint)fOldH; }
-                if (m_setupdata.m_eYAxisScaleType == YAXIS_SCALE_TYPE.SCALE_0_100PERCENT)
+                if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
                     // Y grows downward. A larger scaled value lifts the point above the bottom
                     // line m_iWaveFormEndY, and the +1 moves it one pixel down.
@@ -157,7 +157,7 @@ namespace GageViewMovie
                 { oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i] = (uint)fOldH; }
                 if (((float)oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]) > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i] = (uint)fOldH; }
-                if (m_setupdata.m_eYAxisScaleType == YAXIS_SCALE_TYPE.SCALE_0_100PERCENT)
+                if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
                     fMinPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i]]) * m_fYScale) + 1;
                     fMaxPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]]) * m_fYScale) + 1;
@@ -267,7 +267,7 @@ namespace GageViewMovie
                         SwapValues(ref fMinPos, ref fMaxPos);
                     }
                 }
-                if (m_setupdata.m_eYAxisScaleType == YAXIS_SCALE_TYPE.SCALE_0_100PERCENT)
+                if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
                     fMinPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMinPos]) * m_fYScale) + 1;
                     fMaxPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMaxPos]) * m_fYScale) + 1;
@@ -364,7 +364,7 @@ namespace GageViewMovie
                         SwapValues(ref fMinPos, ref fMaxPos);
                     }
                 }
-                if (m_setupdata.m_eYAxisScaleType == YAXIS_SCALE_TYPE.SCALE_0_100PERCENT)
+                if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
                     fMinPos = (iLineYPos - ((uint)(((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMinPos]) * m_fYScale))) + 1;
                     fMaxPos = (iLineYPos - ((uint)(((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMaxPos]) * m_fYScale))) + 1;

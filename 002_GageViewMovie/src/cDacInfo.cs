@@ -416,7 +416,7 @@ namespace GageViewMovie
                 case DAC_TYPE.DAC_CUSTOM:
                 case DAC_TYPE.DAC_CNDAC:
                     {
-                        if (m_eCurveType == DB_CURVE_TYPE.DB_CURVE_LOG_TYPE)
+                        if (m_eCurveType == DB_CURVE_TYPE.DBT_CURVE)
                             m_fCurveData[0] = (m_swTvg == SWITCH.OFF) ? ASMECurveLogFit() : TVGCurveFit();
                         else
                             m_fCurveData[0] = (m_swTvg == SWITCH.OFF) ? JISCurveFitFloat() : TVGCurveFit();

@@ -149,7 +149,7 @@ namespace GageViewMovie
 			// The DAC is built once per movie; call init() to allow a rebuild.
 			if (!m_bFirstTime)
 			  return;
-			// The flag is cleared before the null and DAC_NONE checks, so those early exits are
+			// The flag is cleared before the null and DAC_OFF checks, so those early exits are
 			// not retried on later records.
 			m_bFirstTime = false;
 
@@ -159,7 +159,7 @@ namespace GageViewMovie
 			if (m_optData == null)
 				return;
 
-			if (m_optData.m_bd_eDacType == DAC_TYPE.DAC_NONE)
+			if (m_optData.m_bd_eDacType == DAC_TYPE.DAC_OFF)
 			{
 				// Clearing the display reference means no DAC curve is drawn for this movie.
 				Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac = null;

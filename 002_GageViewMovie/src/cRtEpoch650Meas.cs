@@ -249,13 +249,13 @@ namespace GageViewMovie
             {
                 SetMeasValue(3, fVelocity, "Velocity", "", 0);
             }
-            else if(m_setupData.m_eUnitType == EUnitType.UNIT_Microinch)
+            else if(m_setupData.m_eUnitType == EUnitType.UNIT_Inch)
             {
                 SetMeasValue(3, fVelocity, "Velocity", "", 4);
             }
             else
             {
-                // For any unit other than mm or microinch the velocity is sent as the missing
+                // For any unit other than mm or inch the velocity is sent as the missing
                 // marker, so only its title is shown.
                 SetMeasValue(3, -989898f, "Velocity", "", 0);
             }

@@ -627,19 +627,19 @@ namespace GageViewMovie
                             m_curVideoFileBlock.m_ResultsData.m_eLegGate2 = LEG_TYPE.LEG_2;
 			}
 
-            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate1 == LEG_TYPE.LEG_OFF)
+            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate1 == LEG_TYPE.NO_LEG)
             {
                 m_Leg1Icon.Visibility = Visibility.Hidden;
             }
             else
             {
-                // Any leg value other than LEG_OFF shows the same per-gate icon. The leg number is
+                // Any leg value other than NO_LEG shows the same per-gate icon. The leg number is
                 // not part of the file name.
                 strIconFilename = PanFile.GetImageDir() + "\\icon_gate_leg_1" + m_ReadingIconColorSchemeDict[(int)Global.gageMovieFile.m_MovieFileInfo.m_eColorScheme] + ".bmp";
                 ChangeIconFile(m_Leg1Icon, strIconFilename);
             }
 
-            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate2 == LEG_TYPE.LEG_OFF)
+            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate2 == LEG_TYPE.NO_LEG)
             {
                 m_Leg2Icon.Visibility = Visibility.Hidden;
             }
@@ -855,7 +855,7 @@ namespace GageViewMovie
             if (m_setupData.m_Gate2Data == null)
                 return false;
 
-            if (m_setupData.m_Gate2Data.m_eTrackType == TRACK_POS_TYPE.TRACK_OFF)
+            if (m_setupData.m_Gate2Data.m_eTrackType == GATE_TRACK_TYPE.GATE_TRACK_OFF)
                 return false;
 
             return true;
@@ -947,7 +947,7 @@ namespace GageViewMovie
                 strIconFilename = PanFile.GetImageDir() + "\\icon_api5ue_opt_bw.bmp";
                 ChangeIconFile(m_optionIcon, strIconFilename);
             }
-            else if (m_optData.m_bd_eDacType != BEAM_DELAY_CORRECTION_TYPE.BD_OFF)
+            else if (m_optData.m_bd_eDacType != DAC_TYPE.DAC_OFF)
             {
                 if (m_optData.m_bd_swTvg == SWITCH.OFF)
                 {

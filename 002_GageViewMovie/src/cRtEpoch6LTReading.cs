@@ -4,9 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Gage;
-using Gage.Utility;
-using GlobalHelper;
 using GageViewMovie;
 
 namespace GageViewMovie
@@ -652,7 +649,7 @@ namespace GageViewMovie
             }
 
             // An unknown leg hides the icon instead of loading an image.
-            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate1 == LEG_TYPE.LEG_UNKNOWN)
+            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate1 == LEG_TYPE.NO_LEG)
             {
                 m_Leg1Icon.Visibility = Visibility.Hidden;
             }
@@ -664,7 +661,7 @@ namespace GageViewMovie
                 m_Leg1Icon.Visibility = Visibility.Visible;
             }
 
-            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate2 == LEG_TYPE.LEG_UNKNOWN)
+            if (m_curVideoFileBlock.m_ResultsData.m_eLegGate2 == LEG_TYPE.NO_LEG)
             {
                 m_Leg2Icon.Visibility = Visibility.Hidden;
             }
@@ -837,7 +834,7 @@ namespace GageViewMovie
             if (m_setupData.m_Gate2Data == null)
                 return false;
 
-            if (m_setupData.m_Gate2Data.m_eTrackType == TRACK_TYPE.TRACK_OFF)
+            if (m_setupData.m_Gate2Data.m_eTrackType == GATE_TRACK_TYPE.GATE_TRACK_OFF)
                 return false;
 
             return true;
@@ -1073,7 +1070,7 @@ namespace GageViewMovie
             }
 
             // Any CSC mode other than None shows the same icon.
-            if (m_setupData.m_eCscMode != ECscMode.CSC_None)
+            if (m_setupData.m_eCscMode != ECscMode.CSC_Off)
             {
                 string strOptFilename;
 

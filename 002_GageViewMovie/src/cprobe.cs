@@ -27,14 +27,14 @@ namespace GageViewMovie
 		{ 
 			get 
 			{
-                if ((CDataManger.s_DataManager.m_eDataMode == EDataMode.DM_DataTransfer) && !m_bGeneral)
+                if ((CDataManger.s_DataManager.m_eDataMode == EDataMode.dm_DataBase) && !m_bGeneral)
                     return m_nCurrentDbVlaueListIndex;
 				return m_nCurrentVlaueListIndex; 
 			}
 			
 			set
 			{
-                if ((CDataManger.s_DataManager.m_eDataMode == EDataMode.DM_DataTransfer) && !m_bGeneral)
+                if ((CDataManger.s_DataManager.m_eDataMode == EDataMode.dm_DataBase) && !m_bGeneral)
                     m_nCurrentDbVlaueListIndex = value;
                 else
 					m_nCurrentVlaueListIndex = value;
