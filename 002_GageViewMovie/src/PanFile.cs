@@ -23,15 +23,23 @@ namespace GageViewMovie
             return GetAppDir() + "\\ImageFiles";
         }
 
+        /// <summary>
+        /// The folder of the program's data for all users, as FileUtility names it, but after this
+        /// program rather than whichever one started the process.
+        /// </summary>
         public static String GetSystemDataDir()
         {
-            return FileUtility.GetCommonApplicationDataFolder();
+            return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + GetAppName();
         }
 
         public static String GetUserSystemDataDir()
         {
-            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" +
-                Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().Location);
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + GetAppName();
+        }
+
+        private static String GetAppName()
+        {
+            return Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().Location);
         }
 
         public static String GetTempDir()
