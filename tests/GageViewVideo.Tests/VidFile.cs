@@ -28,6 +28,7 @@ namespace GageViewMovie.Tests
         public const int MODEL_NAME = 1160;
 
         // Setup offsets in the Epoch 650 layout.
+        public const int VELOCITY = 20;
         public const int RANGE_US = 24;
         public const int WAVEFORM_GRID_WIDTH = 200;
         public const int WAVEFORM_WIDTH = 204;
@@ -37,21 +38,13 @@ namespace GageViewMovie.Tests
         public const int DAC_TYPE = 812;
         public const int DAC_POINT_COUNT = 820;
         public const int DAC_AMP_PCT = 824;
-        public const int CURVE_TYPE = 1040;
         public const int TVG_TIME = 1072;
-        public const int TVG_GAIN = 1272;
-        public const int MEAS_CURVE_MULTIPLIER = 1484;
+        public const int CURVE_END = 1504;
         public const int SW_DGS_MODE = 1508;
-        public const int DELTA_VK = 1524;
-        public const int REG_LEVEL_IN = 1532;
         public const int WARN_LEVEL = 1536;
-        public const int ACV_SPECIMEN = 1540;
-        public const int ACV_CAL_BLOCK = 1544;
-        public const int DGS_EFFECTIVE_DIAMETER = 1564;
         public const int DGS_NEAR_FIELD = 1572;
         public const int DGS_G = 1576;
-        public const int DGS_VMAX = 1588;
-        public const int API_AMAX_X_REF = 1652;
+        public const int API_AMAX_X_MSR = 1676;
 
         public readonly bool m_b6LT;
         public readonly byte[] Header = new byte[HEADER_SIZE];
