@@ -80,8 +80,8 @@ namespace GageViewMovie
         }
 
         /// <summary>
-        /// Makes the folders the program writes to and puts the settings template in the system
-        /// data folder, unless one is there already.
+        /// Makes the folders the program writes to and puts the settings template that ships with
+        /// the program in the system data folder.
         /// </summary>
         public static void SetupApplication()
         {
@@ -89,8 +89,7 @@ namespace GageViewMovie
             Directory.CreateDirectory(GetTempDir());
             Directory.CreateDirectory(GetSystemDataDir());
             String strTemplate = "\\" + Global.strSystemProgramName + ".UserSetting.xml";
-            if (!File.Exists(GetSystemDataDir() + strTemplate))
-                File.Copy(GetAppDir() + "\\SystemData" + strTemplate, GetSystemDataDir() + strTemplate);
+            File.Copy(GetAppDir() + "\\SystemData" + strTemplate, GetSystemDataDir() + strTemplate, true);
         }
     }
 }

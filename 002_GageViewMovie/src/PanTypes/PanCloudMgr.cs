@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web;
 using Newtonsoft.Json;
+using GageViewMovie;
 
 namespace PanTypes
 {
@@ -39,9 +40,26 @@ namespace PanTypes
     public class PanCloudMgr
     {
         FileList m_fileList = null;
-       
+
+        // The cloud store's addresses come from the user settings; a setting left empty keeps the
+        // address the program was made with.
+        private const string DEFAULT_FILE_LIST_URL = "https://firmware-api.example/IoT/v1/api/devices/firmware/url/?tubeSerialNumber=0&detectorSerialNumber=0&digitalBoardSerialNumber=PCBA-10214-0001%7C13%7CS10575%7C160711%7CCRE-010003";
+        private const string DEFAULT_UPLOAD_URL = "https://posttestserver.com/post.php";
+        private string m_strFileListUrl;
+        private string m_strUploadUrl;
+
         public PanCloudMgr()
         {
+            UserSetting setting = new UserSetting();
+            setting.Init(false);
+            m_strFileListUrl = ReadUrlSetting(setting, "CloudFileListUrl", DEFAULT_FILE_LIST_URL);
+            m_strUploadUrl = ReadUrlSetting(setting, "CloudUploadUrl", DEFAULT_UPLOAD_URL);
+        }
+
+        private static string ReadUrlSetting(UserSetting setting, string strSetting, string strDefault)
+        {
+            string strUrl = setting.ReadSetting(strSetting).Trim();
+            return (strUrl == "") ? strDefault : strUrl;
         }
         public FileList GetFileListOnCloud(ref bool bOk)
         {
@@ -58,7 +76,7 @@ namespace PanTypes
             return m_fileList;
             
         }
-        private static bool GetFileListRequest(ref FileList fileList)
+        private bool GetFileListRequest(ref FileList fileList)
         {
             string strResult = "";
             try
@@ -71,7 +89,7 @@ namespace PanTypes
                 var queryString = HttpUtility.ParseQueryString(string.Empty);
                 // Request headers
                 client.DefaultRequestHeaders.Add("Ocp-Apim-Subscription-Key", "<SUBSCRIPTION_KEY>");
-                var uri = "https://firmware-api.example/IoT/v1/api/devices/firmware/url/?tubeSerialNumber=0&detectorSerialNumber=0&digitalBoardSerialNumber=PCBA-10214-0001%7C13%7CS10575%7C160711%7CCRE-010003";
+                var uri = m_strFileListUrl;
                 var response = client.GetAsync(uri);
                 if (response.Result.IsSuccessStatusCode)
                 {
@@ -94,7 +112,6 @@ namespace PanTypes
                 var client = new HttpClient();
 
                 client.DefaultRequestHeaders.Accept.Clear();
-                strDownLoadFilenameUrl = "https://www.posttestserver.com/data/2017/02/27/07.47.461115140731";
 
                  var response = client.GetAsync(strDownLoadFilenameUrl);
                 if (response.Result.IsSuccessStatusCode)
@@ -106,7 +123,9 @@ namespace PanTypes
                     {
                         File.Delete(strFilename);
                     }
-                    String strContentDecode = System.Text.Encoding.Default.GetString(fileBytes);
+                    // One byte a character, so the recording's bytes come back unchanged.
+                    Encoding byteEncoding = Encoding.GetEncoding("ISO-8859-1");
+                    String strContentDecode = byteEncoding.GetString(fileBytes);
                  
                     if (strContentDecode.Contains("TLS_SNI"))
                     {
@@ -128,7 +147,7 @@ namespace PanTypes
                         //Edit file from  custom server
                     }
                     byte[] bytesSaveToFile;
-                    bytesSaveToFile = System.Text.Encoding.Default.GetBytes(strContentDecode);
+                    bytesSaveToFile = byteEncoding.GetBytes(strContentDecode);
                     System.IO.File.WriteAllBytes(strFilename, bytesSaveToFile);
 
                 }
@@ -147,7 +166,7 @@ namespace PanTypes
                 using (var httpClientHandler = new HttpClientHandler())
                 {
                     var fileStream = new FileInfo(strFilename);
-                    var address = "https://posttestserver.com/post.php";
+                    var address = m_strUploadUrl;
 
                     using (var httpClient = new HttpClient(httpClientHandler) { BaseAddress = new Uri(address) })
                     {
