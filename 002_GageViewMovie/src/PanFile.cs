@@ -18,9 +18,13 @@ namespace GageViewMovie
             return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         }
 
+        /// <summary>
+        /// Relative, as the readings load their icons through relative URIs: the images are read
+        /// from the ImageFiles folder of the folder the program runs in, its own when started.
+        /// </summary>
         public static String GetImageDir()
         {
-            return GetAppDir() + "\\ImageFiles";
+            return "ImageFiles";
         }
 
         /// <summary>
