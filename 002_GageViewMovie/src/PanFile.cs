@@ -85,7 +85,7 @@ namespace GageViewMovie
 
         /// <summary>
         /// Makes the folders the program writes to and puts the settings template that ships with
-        /// the program in the system data folder.
+        /// the program in the system data folder, unless the same one is there already.
         /// </summary>
         public static void SetupApplication()
         {
@@ -93,7 +93,10 @@ namespace GageViewMovie
             Directory.CreateDirectory(GetTempDir());
             Directory.CreateDirectory(GetSystemDataDir());
             String strTemplate = "\\" + Global.strSystemProgramName + ".UserSetting.xml";
-            File.Copy(GetAppDir() + "\\SystemData" + strTemplate, GetSystemDataDir() + strTemplate, true);
+            String strShipped = GetAppDir() + "\\SystemData" + strTemplate;
+            if (!File.Exists(GetSystemDataDir() + strTemplate) ||
+                File.GetLastWriteTimeUtc(GetSystemDataDir() + strTemplate) != File.GetLastWriteTimeUtc(strShipped))
+                File.Copy(strShipped, GetSystemDataDir() + strTemplate, true);
         }
     }
 }
