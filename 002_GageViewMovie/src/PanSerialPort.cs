@@ -151,7 +151,8 @@ namespace GageViewMovie
         }
 
         /// <summary>
-        /// Sends one command, opening the port if it is closed, and reads the gage's answer line.
+        /// Sends one command, opening the port if it is closed (OpenPort drops any stale input), and
+        /// reads the gage's answer line.
         /// </summary>
         private bool SendCommand(string strCommand, out int iLength)
         {
@@ -160,7 +161,6 @@ namespace GageViewMovie
                 return false;
             try
             {
-                m_Port.DiscardInBuffer();
                 m_Port.Write(strCommand + LINE_END);
                 return ReadReply(out iLength);
             }
