@@ -94,9 +94,9 @@ namespace GageViewMovie
             Directory.CreateDirectory(GetSystemDataDir());
             String strTemplate = "\\" + Global.strSystemProgramName + ".UserSetting.xml";
             String strShipped = GetAppDir() + "\\SystemData" + strTemplate;
-            if (!File.Exists(GetSystemDataDir() + strTemplate) ||
-                File.GetLastWriteTimeUtc(GetSystemDataDir() + strTemplate) != File.GetLastWriteTimeUtc(strShipped))
-                File.Copy(strShipped, GetSystemDataDir() + strTemplate, true);
+            String strInPlace = GetSystemDataDir() + strTemplate;
+            if (!File.Exists(strInPlace) || File.GetLastWriteTimeUtc(strInPlace) != File.GetLastWriteTimeUtc(strShipped))
+                File.Copy(strShipped, strInPlace, true);
         }
     }
 }
