@@ -14,10 +14,17 @@ namespace GageViewMovie
         private static List<string> s_DirList = new List<string>();
         private static string s_strSelectDir = "";
 
+        /// <summary>
+        /// Being given no folder ("") leaves the selected folder as it was.
+        /// </summary>
         public string SelectDir
         {
             get { return s_strSelectDir; }
-            set { s_strSelectDir = value; }
+            set
+            {
+                if (value != "")
+                    s_strSelectDir = value;
+            }
         }
 
         /// <summary>

@@ -76,6 +76,7 @@ namespace GageViewMovie
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Title = strTitle;
             dlg.InitialDirectory = strDir;
+            dlg.RestoreDirectory = true;
             dlg.Filter = "Movie Files (*.avi)|*.avi|All Files (*.*)|*.*";
             if (dlg.ShowDialog() == DialogResult.OK)
                 strFilename = dlg.FileName;

@@ -58,6 +58,7 @@ namespace GageViewMovie
             m_TopWindow = topWindow;
             m_MediaElement = mediaElement;
             Init(topCanvas, curCanvasFull);
+            setupGageMovie("");
         }
 
         public void Init(CreateMovieDlg createMovieDlg, InkCanvas topCanvas, Canvas curCanvasFull)
@@ -94,6 +95,9 @@ namespace GageViewMovie
             Global.gageMovieFile = gageMovieFile;
             if (!bGageMovie || !gageMovieFile.ReadFile())
                 return;
+            cDataLoggerVideoHeader header = gageMovieFile.m_MovieFileInfo.m_VideoHeader;
+            for (int i = 0; i < header.m_iTotalVideoFlagCount; i++)
+                ((cVideoFileBlock)gageMovieFile.m_MovieFileInfo.m_VideoBlockList[header.m_iVideoRecordFlag[i]]).m_bFlag = true;
 
             m_RtWaveform = new RtWaveform();
             m_RtWaveform.init(m_topCanvas, m_curCanvasFull, null);
@@ -270,14 +274,14 @@ namespace GageViewMovie
         }
 
         /// <summary>
-        /// Opens the movie in the media element, stopped at its start until Play.
+        /// Opens the movie in the media element and plays it.
         /// </summary>
         public void SetupMovie(string strFilename)
         {
             ResetPlayState();
             m_strMovieFilename = strFilename;
             m_MediaElement.Source = new Uri(strFilename, UriKind.RelativeOrAbsolute);
-            m_MediaElement.Pause();
+            UpdateGageMoviePlay();
         }
 
         public void FinishDisplayMovie()

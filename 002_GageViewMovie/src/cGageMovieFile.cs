@@ -1167,7 +1167,7 @@ namespace GageViewMovie
         /// <summary>
         /// Builds one frame. The results layout follows the model detected from the header, and the
         /// waveform that comes after is the same for both models. m_bFlag always starts false here;
-        /// the header's flag table is not applied to it.
+        /// RtDisplay.setupGageMovie sets it from the header's flag table.
         /// </summary>
         private cVideoFileBlock ReadVideoFileBlock()
         {

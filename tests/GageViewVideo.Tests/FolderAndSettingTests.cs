@@ -24,10 +24,10 @@ namespace GageViewMovie.Tests
             MovieDir.SurveyDirAddDir(strAdded);
             MovieDir.SurveyDirAddDir(strAdded);
             new MovieDir().SelectDir = strAdded;
+            new MovieDir().SelectDir = "";
             MovieDir.SurveyDirSave();
 
             MovieDir reread = new MovieDir();
-            reread.SelectDir = "";
             Assert.Equal(2, reread.SurveyDirRead().Count);
             Assert.Equal(strAdded, reread.SurveyDirRead()[0]);
             Assert.Equal(strAdded, reread.SelectDir);
