@@ -69,10 +69,6 @@ namespace AviFile
             WriteHeaders();
         }
 
-        public int Width { get { return m_iWidth; } }
-        public int Height { get { return m_iHeight; } }
-        public int CountFrames { get { return m_FrameOffsets.Count; } }
-
         private int RowSize { get { return (m_iWidth * 3 + 3) & ~3; } }
 
         /// <summary>
