@@ -326,6 +326,7 @@ namespace GageViewMovie
             bret = m_bUnitDependent ? SetValue(ConvertCurrentUnitToMicroseconds(Convert.ToSingle(newValue, CDataManger.s_DataManager.m_nfiCurrentFormat)))
               : SetValue(Convert.ToSingle(newValue, CDataManger.s_DataManager.m_nfiCurrentFormat));
             break;
+          case EValueType.value_Int:
           case EValueType.value_Key:
             bret = SetValue(int.Parse(newValue));
             break;
@@ -516,9 +517,9 @@ namespace GageViewMovie
       else
         if (m_eValueType == EValueType.value_Key && htVLists != null)
         {
-          Dictionary<int, object> ht = htVLists[EForm.form_All];
           try
           {
+            Dictionary<int, object> ht = htVLists[EForm.form_All];
             string str = ht[CurrentVlaueListIndex].ToString();
             // Assumes IndexOf returns -1 when there is no point, so the result is length + 1.
             return str.Length - str.IndexOf(".");

@@ -86,9 +86,8 @@ namespace GageViewMovie
             // distance and registration curves are loaded for it.
             if (drowSingle != null)
             {
-                // The test is on a column named "Uints", but the read uses "Units". When the test
-                // fails, the units default to inches.
-                if (drowSingle.Table.Columns.Contains("Uints") == true)
+                // Without a "Units" column the units default to inches.
+                if (drowSingle.Table.Columns.Contains("Units") == true)
                 {
                     m_strUnits = drowSingle["Units"].ToString();
                 }
@@ -163,14 +162,16 @@ namespace GageViewMovie
         }
 
         /// <summary>
-        /// This getter also overwrites m_strProbeType as a side effect. Any positive angle counts
-        /// as ANGULAR, and zero or a negative angle counts as CONTACT, so DUAL is never returned
-        /// from here.
+        /// A DUAL probe stays DUAL. Otherwise this getter also overwrites m_strProbeType as a side
+        /// effect: any positive angle counts as ANGULAR, and zero or a negative angle counts as
+        /// CONTACT.
         /// </summary>
         public int ProbeTypeIndex
         {
             get
             {
+                if (m_strProbeType == m_strDGSProbeTypes[2])
+                    return 2;
                 CProbeParameters cParams;
                 cParams = m_cProbeInch;
                 // Any unit string other than "mm" reads the inch set.
@@ -325,14 +326,13 @@ namespace GageViewMovie
                 if (m_strUnits == "in")
                 {
                     m_cProbeInch.m_fNearFieldDistance = value;
-                    // Near-field distance is scaled by 25400 here, which is the velocity factor,
-                    // while the constructor scales it by 25.4.
-                    m_cProbeMm.m_fNearFieldDistance = 25400 * value;
+                    // Near-field distance is a length, scaled by 25.4 as in the constructor.
+                    m_cProbeMm.m_fNearFieldDistance = 25.4F * value;
                 }
                 else
                 {
                     m_cProbeMm.m_fNearFieldDistance = value;
-                    m_cProbeInch.m_fNearFieldDistance = value / 25400;
+                    m_cProbeInch.m_fNearFieldDistance = value / 25.4F;
                 }
             }
         }

@@ -211,30 +211,35 @@ namespace GageViewMovie
             // Searches all Plug and Play entities for the listed USB vendor and product IDs and
             // returns the first match's COM port, or an empty string.
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_PnPEntity");
-            foreach (ManagementObject queryObj in searcher.Get())
+            try
             {
-                // Throws if an entity has no PNPDeviceID, so one such device makes the whole scan
-                // fail.
-                String strID = queryObj["PNPDeviceID"].ToString();
-                if (strID.Contains("VID_1245&PID_00B7") ||
-                    strID.Contains("VID_1245&PID_0097") ||
-                    strID.Contains("VID_1245&PID_00C7"))
+                using (ManagementObjectCollection results = searcher.Get())
+                foreach (ManagementObject queryObj in results)
                 {
-                    String name = queryObj["Name"].ToString();
-                    // Takes the port from a name like "Device (COM7)": index + 1 starts at
-                    // "COM7)", and Substring(3, index2 - 3) gives "7".
-                    Int32 index = name.IndexOf("(COM");
-                    if (index > 0)
+                    // An entity with no PNPDeviceID gives an empty ID and is passed over.
+                    String strID = Convert.ToString(queryObj["PNPDeviceID"]);
+                    if (strID.Contains("VID_1245&PID_00B7") ||
+                        strID.Contains("VID_1245&PID_0097") ||
+                        strID.Contains("VID_1245&PID_00C7"))
                     {
-                        name = name.Substring(index + 1);
-                        Int32 index2 = name.IndexOf(")");
-                        strPortName = name.Substring(3, index2 - 3);
-                        break;
+                        String name = queryObj["Name"].ToString();
+                        // Takes the port from a name like "Device (COM7)": index + 1 starts at
+                        // "COM7)", and Substring(3, index2 - 3) gives "7".
+                        Int32 index = name.IndexOf("(COM");
+                        if (index > 0)
+                        {
+                            name = name.Substring(index + 1);
+                            Int32 index2 = name.IndexOf(")");
+                            strPortName = name.Substring(3, index2 - 3);
+                            break;
+                        }
                     }
                 }
             }
-            // Not reached if the scan throws, so the searcher stays undisposed in that case.
-            searcher.Dispose();
+            finally
+            {
+                searcher.Dispose();
+            }
             if (strPortName != "")
             {
                 strPortName = "COM" + strPortName;

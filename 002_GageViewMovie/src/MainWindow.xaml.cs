@@ -42,9 +42,10 @@ namespace GageViewMovie
         /// </summary>
         public MainWindow()
         {
+            SplashScreen splash = null;
             try
             {
-                SplashScreen splash = new SplashScreen("ImageFiles/GageViewVideoFlashScreen.jpg");
+                splash = new SplashScreen("ImageFiles/GageViewVideoFlashScreen.jpg");
                 splash.Show(false);
 
                 InitializeComponent();
@@ -76,6 +77,8 @@ namespace GageViewMovie
             }
             catch (Exception e)
             {
+                if (splash != null)
+                    splash.Close(new TimeSpan(0, 0, 0));
                 Global.DisplayError(e);
             }
         }   // MainWindow
@@ -503,6 +506,9 @@ namespace GageViewMovie
         /// </summary>
         private void MovieDirComboBoxSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // Clearing the items raises this with no selection: the chosen folder stays as it is.
+            if (MovieDirComboBox.SelectedItem == null)
+                return;
             ImageTab.Header = Path.GetFileNameWithoutExtension(" ");
             SetSelectedMovieDirLocation();
             BuildTopLevelTree();
@@ -971,8 +977,8 @@ namespace GageViewMovie
 
         /// <summary>
         /// Settings are saved before Environment.Exit, which ends the process at once, so code
-        /// after it never runs on that path. When closing is refused, the port is closed but the
-        /// window stays open.
+        /// after it never runs on that path: the port is closed just before it. When closing is
+        /// refused, the port stays open with the window.
         /// </summary>
         private void AppClosing(object sender, CancelEventArgs e)
         {
@@ -982,10 +988,12 @@ namespace GageViewMovie
             {
                 SaveUserSetting();
                 if (m_RtDisplay.IsOkToClose())
+                {
+                    ExitUSB();
                     System.Environment.Exit(0);
+                }
                 else
                     e.Cancel = true;
-                ExitUSB();
             }
             else
             {
@@ -1038,7 +1046,7 @@ namespace GageViewMovie
         /// </summary>
         private void MovieCanvasSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            if (m_MovieDir == null)       // just started
+            if (m_MovieDir == null || !m_bGageMoveFile)       // just started, or a plain movie shown
                 return;
 
             //  Update Display
@@ -1050,7 +1058,7 @@ namespace GageViewMovie
 
         private void MovieCanvas1SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            if (m_MovieDir == null)       // just started
+            if (m_MovieDir == null || !m_bGageMoveFile)       // just started, or a plain movie shown
                 return;
 
             //  Update Display
@@ -1063,7 +1071,7 @@ namespace GageViewMovie
 
         private void MovieCanvas2SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            if (m_MovieDir == null)       // just started
+            if (m_MovieDir == null || !m_bGageMoveFile)       // just started, or a plain movie shown
                 return;
 
             //  Update Display

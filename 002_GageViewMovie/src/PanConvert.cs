@@ -87,7 +87,7 @@ namespace GageViewMovie
 		}		
 
 		/// <summary>
-		/// Parsing goes through Single first so decimal text such as "2.6" rounds to 3 instead of
+		/// Parsing goes through Double first so decimal text such as "2.6" rounds to 3 instead of
 		/// failing; any parse error or overflow yields 0.
 		/// </summary>
 		public static int ToInteger(string str)
@@ -97,7 +97,7 @@ namespace GageViewMovie
 			try
 			{
 				str = str.Trim();
-				rtnValue = str == ""?0:Convert.ToInt32(Convert.ToSingle(str));
+				rtnValue = str == ""?0:Convert.ToInt32(Convert.ToDouble(str));
 			}
 			catch
 			{
@@ -209,8 +209,7 @@ namespace GageViewMovie
 				
 				string strSep = ci.NumberFormat.NumberDecimalSeparator;
 				
-				// Loss-of-signal text such as "--.---" reads as 0 here, and so does any text whose
-				// digits are all zero, such as "0.000".
+				// Loss-of-signal text such as "--.---" reads as 0 here.
 				if (!IsLos(str))
 				{
 					try
@@ -273,7 +272,8 @@ namespace GageViewMovie
 		
 		/// <summary>
 		/// Dashes become zeros and separators are dropped, so "--.---" becomes "00000" and counts
-		/// as loss of signal; text that is not numeric returns false.
+		/// as loss of signal; zeros with no dash, such as "0.0", are a real zero, and text that is
+		/// not numeric returns false.
 		/// </summary>
 		public static bool IsLos(string str)
 		{
@@ -289,7 +289,7 @@ namespace GageViewMovie
 			
 			try
 			{
-				bRtn = Convert.ToInt32(strNew) == 0;
+				bRtn = str.IndexOf('-') >= 0 && Convert.ToInt32(strNew) == 0;
 			}
 			catch
 			{
@@ -415,7 +415,7 @@ namespace GageViewMovie
 				for(int x = cVals.Length - 1; x >= 0; x--)
 				{
 					int iCVal = cVals[x];
-					int iBaseN = (int)Math.Pow(iBaseDistance, i++);
+					long iBaseN = (long)Math.Pow(iBaseDistance, i++);
 					
 					lData += (iCVal * iBaseN);
 				}
@@ -576,7 +576,7 @@ namespace GageViewMovie
 			// A value equal to the loss value shows as dashes; a whole number gets ".0" so the
 			// display always has a separator.
 			string strValue = fValue == fLosValue?"--.---":fValue.ToString();			
-			if (strValue.IndexOf(ci.NumberFormat.NumberDecimalSeparator) < 0)
+			if (fValue != fLosValue && strValue.IndexOf(ci.NumberFormat.NumberDecimalSeparator) < 0)
 			{
 				strValue += ".0";
 			}

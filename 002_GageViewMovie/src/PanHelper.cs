@@ -235,7 +235,7 @@ namespace GageViewMovie
             else
             {
                 // csc on, 1st leg is cscValue
-                if (setupData.m_swCscStatusOk == SWITCH.ON)
+                if (setupData.m_swCscStatusOk != SWITCH.ON)
                 {
                     return GetPixelsForInvalidSetup(setupData, pixelarray);
                 }

@@ -22,10 +22,11 @@ namespace GageViewMovie
                 for (int i = 0; i < strlist.Count; i++)
                 {
                     strNewDir = strlist[i] + "\\VideoFileEpoch650";
-                    // An existing VideoFileEpoch650 folder marks that survey as already upgraded.
-                    // The loop then stops, so surveys later in the list are not visited either, on
-                    // the assumption that everything after it was upgraded too.
-                    if (!Directory.Exists(strNewDir))
+                    // An existing VideoFile6LT folder, made once all files are moved, marks that
+                    // survey as already upgraded. The loop then stops, so surveys later in the list
+                    // are not visited either, on the assumption that everything after it was
+                    // upgraded too.
+                    if (!Directory.Exists(strlist[i] + "\\VideoFile6LT"))
                     {
                         Directory.CreateDirectory(strNewDir);
                         string type = "*.VID";
@@ -35,8 +36,8 @@ namespace GageViewMovie
                         {
                             newFileName = strNewDir + "\\" + Path.GetFileName(file);
                             // File.Move throws if the target name already exists. The catch below
-                            // then ends the whole upgrade, so the remaining files and surveys are
-                            // not moved.
+                            // then ends the whole upgrade; the survey has no VideoFile6LT folder
+                            // yet, so the next start tries it again.
                             File.Move(file, newFileName);
                         }
                         type = "*.avi";

@@ -296,14 +296,14 @@ namespace GageViewMovie
             m_DacDrawingVisual = new DrawingVisual();
             m_DgsDrawingVisual = new DrawingVisual();
 
-            // The live frame visual is added first. The background, DAC and DGS visuals added
-            // after it keep whatever they were last rendered with and sit above it in drawing
-            // order.
-            m_VisualChildren.Add(m_DrawingVisual);
+            // The background, DAC and DGS visuals keep whatever they were last rendered with; the
+            // live frame visual, which draws their bitmaps itself, is added last so that it sits
+            // above them in drawing order.
             m_VisualChildren.Add(m_BackgroundDrawingVisual);
 
             m_VisualChildren.Add(m_DacDrawingVisual);
             m_VisualChildren.Add(m_DgsDrawingVisual);
+            m_VisualChildren.Add(m_DrawingVisual);
 
             m_rtScaleData = new RtScaleData();
 
@@ -1907,6 +1907,8 @@ namespace GageViewMovie
                 Rect drawRect = GetBackgroundRect();
                 RtDc.DrawRectangle(GetBackgroundBrush(), m_GraphPen, drawRect);
                 DisplayRulerGrid(RtDc);
+                // The content is committed when the context closes, so it closes before rendering.
+                RtDc.Close();
                 m_BackgroundRenderBitmap = new RenderTargetBitmap(
                     (int) drawRect.Width, (int) drawRect.Height, 96, 96,
                     PixelFormats.Pbgra32);
@@ -1954,11 +1956,11 @@ namespace GageViewMovie
             if (m_setupdata.m_eXAxisScaleType == EXAxisScaleType.X_AXIS_LegMode)
             {
                 float fBeg;
-                // Each pass starts from the first leg entry, and the position is moved left by a
+                // Each pass starts from its own leg entry, and the position is moved left by a
                 // device-specific amount that scales with the delay.
                 for (int i = 0; i < Global.gageMovieFile.m_MovieFileInfo.m_iLegCount; i++)
                 {
-                    fBeg = Global.gageMovieFile.m_MovieFileInfo.m_arLegArray[0] + fXOffset;
+                    fBeg = Global.gageMovieFile.m_MovieFileInfo.m_arLegArray[i] + fXOffset;
                     if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_EPOCH650)
                     {
                         var tmpVal = m_setupdata.m_fDelay_us/10.3f;
@@ -2388,6 +2390,8 @@ namespace GageViewMovie
             {
                 Rect drawRect = GetBackgroundRect();
                 DrawDgs(RtDc);
+                // The content is committed when the context closes, so it closes before rendering.
+                RtDc.Close();
                 m_dgsRenderBitmap = new RenderTargetBitmap(
                     (int) drawRect.Width, (int) drawRect.Height, 96, 96,
                     PixelFormats.Pbgra32);
@@ -2423,6 +2427,8 @@ namespace GageViewMovie
             {
                 Rect drawRect = GetBackgroundRect();
                 DrawDac(RtDc, bFillIn);
+                // The content is committed when the context closes, so it closes before rendering.
+                RtDc.Close();
                 m_dacRenderBitmap = new RenderTargetBitmap(
                     (int) drawRect.Width, (int) drawRect.Height, 96, 96,
                     PixelFormats.Pbgra32);

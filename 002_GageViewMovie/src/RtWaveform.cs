@@ -241,10 +241,11 @@ namespace GageViewMovie
                 if (((float)oVideoFileBlock.m_WaveformData.m_iMaxData[i]) > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iMaxData[i] = (uint)fOldH; }
 
-                // fPosValue2 keeps the previous sample and fPosValue1 takes the next one. The
-                // branch below orders the two raw values before they are scaled.
+                // fPosValue2 keeps the previous sample and fPosValue1 takes the next one, clamped
+                // like the current one; the last column repeats the last sample. The branch below
+                // orders the two raw values before they are scaled.
                 fPosValue2 = fPosValue1;
-                fPosValue1 = (float)oVideoFileBlock.m_WaveformData.m_iMaxData[i + 1];
+                fPosValue1 = Math.Min((float)oVideoFileBlock.m_WaveformData.m_iMaxData[Math.Min(i + 1, oVideoFileBlock.m_WaveformData.m_iMaxData.Length - 1)], fOldH);
 
                 if (fPosValue1 == fPosValue2)
                 {

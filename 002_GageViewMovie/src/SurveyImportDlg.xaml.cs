@@ -205,10 +205,9 @@ namespace GageViewMovie
                     foreach (String item in stringArray)
                     {
                         delim = item.IndexOf('.');
-                        // Takes the three characters after the first dot, so a name like "A.B.VID"
-                        // is skipped, and fewer than three characters after the dot throws and
-                        // ends the whole listing.
-                        if ((delim != -1) && (item.Substring(delim + 1, 3) == "VID"))
+                        // Compares up to three characters after the first dot, so a name like
+                        // "A.B.VID" is skipped, and so is one with a shorter extension.
+                        if ((delim != -1) && (String.CompareOrdinal(item, delim + 1, "VID", 0, 3) == 0))
                             movieList.Add(new MovieImportData(item.Substring(0, delim), " "));
                     }
                 }
@@ -227,15 +226,15 @@ namespace GageViewMovie
             {
                 if (IsEpoch650())
                 {
-                    // Both branches disable the source drive box; it is re-enabled only when the
-                    // gauge check box is cleared.
-                    ImportFromComboBx.IsEnabled = false;
+                    // The USB listing reads the source drive box, so both branches enable it; only
+                    // checking the gauge check box disables it.
+                    ImportFromComboBx.IsEnabled = true;
                     importFromGageCheckBox.IsEnabled = false;
                     importFromGageCheckBox.IsChecked = false;
                 }
                 else
                 {
-                    ImportFromComboBx.IsEnabled = false;
+                    ImportFromComboBx.IsEnabled = true;
                     importFromGageCheckBox.IsEnabled = true;
                     importFromGageCheckBox.IsChecked = false;
                 }

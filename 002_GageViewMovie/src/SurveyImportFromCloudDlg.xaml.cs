@@ -99,6 +99,8 @@ namespace GageViewMovie
                         filedata.dateCreated.ToString(), filedata.downloadUrl));
                     }
                 }
+                else
+                    bError = true;
             }
             catch(Exception bug)
             {
@@ -198,14 +200,12 @@ namespace GageViewMovie
                     {
                         bImport = false;
                     }
-                    else
-                    {
-                        File.Delete(szDestFolder);
-                    }
+                    // Overwrite: DownLoadFile replaces the file only once the download succeeds.
                 }
 
                 if( bImport )
                 {
+                    szCurrentMovieFileName = DataGridItem.Name;
                     ImportStatusBar.Text = "Import " + szCurrentMovieFileName + ". Please Wait... ";
                     ImportStatusBar.Text = "Import " + szCurrentMovieFileName + " to " + szDestFolder + ".";
                     if (m_cloudMgr.DownLoadFile(DataGridItem.Url, szDestFolder))

@@ -45,20 +45,27 @@ namespace GageViewMovie
             m_bUserSetting = false;
             if (File.Exists(m_strXMLFilename))
             {
-                m_bUserSetting = true;
-                m_xmlDoc = new XmlDocument();
-                m_xmlDoc.XmlResolver = null;
-                m_xmlDoc.Load(m_strXMLFilename);
+                try
+                {
+                    m_xmlDoc = new XmlDocument();
+                    m_xmlDoc.XmlResolver = null;
+                    m_xmlDoc.Load(m_strXMLFilename);
+                    m_bUserSetting = true;
+                }
+                catch (Exception err)
+                {
+                    Global.DisplayError(err);
+                }
             }
             else
             {
                 try
                 {
                     File.Copy(PanFile.GetSystemDataDir() + "\\" + Global.strSystemProgramName + ".UserSetting.xml", m_strXMLFilename);
-                    m_bUserSetting = true;
                     m_xmlDoc = new XmlDocument();
                     m_xmlDoc.XmlResolver = null;
                     m_xmlDoc.Load(m_strXMLFilename);
+                    m_bUserSetting = true;
                 }
                 catch (Exception err)
                 {
@@ -77,20 +84,27 @@ namespace GageViewMovie
             m_bUserSetting = false;
             if (File.Exists(m_strXMLFilename))
             {
-                m_bUserSetting = true;
-                m_xmlDoc = new XmlDocument();
-                m_xmlDoc.XmlResolver = null;
-                m_xmlDoc.Load(m_strXMLFilename);
+                try
+                {
+                    m_xmlDoc = new XmlDocument();
+                    m_xmlDoc.XmlResolver = null;
+                    m_xmlDoc.Load(m_strXMLFilename);
+                    m_bUserSetting = true;
+                }
+                catch (Exception err)
+                {
+                    Global.DisplayError(err);
+                }
             }
             else
             {
                 try
                 {
                     File.Copy(PanFile.GetSystemDataDir() + "\\" + Global.strSystemProgramName + ".UserSetting.xml", m_strXMLFilename);
-                    m_bUserSetting = true;
                     m_xmlDoc = new XmlDocument();
                     m_xmlDoc.XmlResolver = null;
                     m_xmlDoc.Load(m_strXMLFilename);
+                    m_bUserSetting = true;
                 }
                 catch (Exception err)
                 {

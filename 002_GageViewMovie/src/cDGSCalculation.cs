@@ -207,7 +207,7 @@ namespace GageViewMovie
                 //--------------------------------------------------------
                 // AVG Mode
                 float retAVG_Cal;
-                if (fG1 < 0.05f)
+                if (fG1 >= 0 && fG1 < 0.05f)
                 {
                     retAVG_Cal = AVG_Calculate(fA1, 0.05f);
                     float Att3;

@@ -907,15 +907,18 @@ namespace GageViewMovie
 
                 default:
                     {
+                        int iLastPt = 0;
+                        if (m_iNumberPoints > 0)
+                            iLastPt = m_iNumberPoints - 1;
                         for (int Counter = 0; Counter < m_nAdtEnd.Length; ++Counter)
                         {
-                            // The end is clamped to the last index of curve 0. This needs
-                            // m_iNumberPoints ≥ 1 and curve 0 already fitted, so it must run after
-                            // CurveFit.
-                            if (m_iXPosition[m_iNumberPoints - 1] >= m_fCurveData[0].Length)
+                            // The end is clamped to the last index of curve 0. This needs curve 0
+                            // already fitted, so it must run after CurveFit; with no points the
+                            // first X position stands for the last.
+                            if (m_iXPosition[iLastPt] >= m_fCurveData[0].Length)
                                 m_nAdtEnd[Counter] = m_fCurveData[0].Length - 1;
                             else
-                                m_nAdtEnd[Counter] = m_iXPosition[m_iNumberPoints - 1];
+                                m_nAdtEnd[Counter] = m_iXPosition[iLastPt];
                         }
                     }
                     break;

@@ -134,12 +134,12 @@ namespace GageViewMovie
             m_fPeakPosition = optData.m_bd_stDgsCalculations.m_fPeakPosition_in;
             m_bPeakFound = optData.m_bd_stDgsCalculations.m_bPeakFound;
 
-            // All five custom values read slot 0.
+            // The five custom values read slots 0 to 4.
             m_fCustomValue1 = optData.m_bd_fCustomCurveDb[0];
-            m_fCustomValue2 = optData.m_bd_fCustomCurveDb[0];
-            m_fCustomValue3 = optData.m_bd_fCustomCurveDb[0];
-            m_fCustomValue4 = optData.m_bd_fCustomCurveDb[0];
-            m_fCustomValue5 = optData.m_bd_fCustomCurveDb[0];
+            m_fCustomValue2 = optData.m_bd_fCustomCurveDb[1];
+            m_fCustomValue3 = optData.m_bd_fCustomCurveDb[2];
+            m_fCustomValue4 = optData.m_bd_fCustomCurveDb[3];
+            m_fCustomValue5 = optData.m_bd_fCustomCurveDb[4];
 
         }
 
@@ -332,7 +332,7 @@ namespace GageViewMovie
                         for (int k = 0; k < newStart; k++)
                         {
                             arXData[k] = (short)RangeStart;
-                            m_fRegistration[k] = fFactor * arYData[RangeStart];
+                            m_fRegistration[k] = fFactor * arYData[newStart];
                         }
                         for (int k = newStart; k < newEnd; k++)
                         {
@@ -343,15 +343,12 @@ namespace GageViewMovie
 
                         SetupWarningCurveData();
 
+                        IsCalculateOK = true;
                     }
                     catch
                     {
                         IsCalculateOK = false;
                     }
-
-                    // Reached even after the inner catch, so a failed curve calculation still
-                    // returns true.
-                    IsCalculateOK = true;
                 }
 
             }

@@ -342,7 +342,6 @@ namespace GageViewMovie
             bScanResults.m_i32StartOffset = ReadInt32();
             bScanResults.m_i32FutureAvailable2 = ReadInt32();
             bScanResults.m_i32FutureAvailable1 = ReadInt32();
-            bScanResults.m_iEncoderPulses = ReadInt();
             bScanResults.m_bSaveMin = ReadBool();
             bScanResults.m_boolLeftToRight = ReadBool();
             bScanResults.m_boolColor = ReadBool();
@@ -1226,9 +1225,9 @@ namespace GageViewMovie
                 {                                        
                     return false;
                 }
-                // FileMode.Open requires the file to exist. The default access is read/write, so a
-                // read-only file or one locked by another process throws and lands in the catch.
-                m_Reader = new BinaryReader(File.Open(m_strMovieFilename, FileMode.Open));
+                // FileMode.Open requires the file to exist. It is opened for reading only, so a
+                // read-only file, or one that another program only reads, can be read too.
+                m_Reader = new BinaryReader(File.Open(m_strMovieFilename, FileMode.Open, FileAccess.Read, FileShare.Read));
 
                 // The header has to come first, because it sets m_eDeviceType, which picks both
                 // the setup layout and the per-frame layout.

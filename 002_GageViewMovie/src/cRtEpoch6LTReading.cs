@@ -109,6 +109,7 @@ namespace GageViewMovie
                                                     , "_c"
                                                     , "_c_outdoor"
                                                     , "_el"
+                                                    , "_mo"
                                                     , "_mo"   };
 
         public cRtEpoch6LTReading()

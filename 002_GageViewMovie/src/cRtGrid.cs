@@ -596,8 +596,8 @@ namespace GageViewMovie
                     Global.gageMovieFile.m_MovieFileInfo.m_iLegCount = PanHelper.ComputeGridLegPixels(m_setupData, Global.gageMovieFile.m_MovieFileInfo.m_arLegArray);
                     for (int i = 0; i < Global.gageMovieFile.m_MovieFileInfo.m_iLegCount; i++)
                     {
-                        // Every leg label is placed from the first array entry, not from entry i.
-                        fMarkerXIncs = Global.gageMovieFile.m_MovieFileInfo.m_arLegArray[0] + fXOffset;
+                        // Each leg label is placed from its own array entry.
+                        fMarkerXIncs = Global.gageMovieFile.m_MovieFileInfo.m_arLegArray[i] + fXOffset;
                         iLegNum = i + 1;
                         string strLabelName = String.Format("L{0}", iLegNum.ToString());  //display at L1, L2
 

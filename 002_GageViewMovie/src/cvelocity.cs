@@ -73,6 +73,7 @@ namespace GageViewMovie
                 default:
                     break;
             }
+            m_ePreviousUnit = eCurrentUnit;
         }
 
 		public override string GetValueFormatString(EUnitType eUnit)

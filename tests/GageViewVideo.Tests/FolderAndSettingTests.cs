@@ -57,12 +57,18 @@ namespace GageViewMovie.Tests
         public void UpgradeMovesRecordingsOnceAndStopsAtAnUpgradedFolder()
         {
             string strOld = VidFile.TempDir();
+            string strInterrupted = VidFile.TempDir();
             string strUpgraded = VidFile.TempDir();
             File.WriteAllText(Path.Combine(strOld, "a.VID"), "vid");
             File.WriteAllText(Path.Combine(strOld, "a.avi"), "avi");
+            // An earlier run made this survey's Epoch 650 folder, then stopped before moving c.VID.
+            Directory.CreateDirectory(Path.Combine(strInterrupted, "VideoFileEpoch650"));
+            File.WriteAllText(Path.Combine(strInterrupted, "c.VID"), "vid");
             Directory.CreateDirectory(Path.Combine(strUpgraded, "VideoFileEpoch650"));
+            Directory.CreateDirectory(Path.Combine(strUpgraded, "VideoFile6LT"));
             File.WriteAllText(Path.Combine(strUpgraded, "b.VID"), "vid");
             MovieDir.SurveyDirAddDir(strUpgraded);
+            MovieDir.SurveyDirAddDir(strInterrupted);
             MovieDir.SurveyDirAddDir(strOld);
             MovieDir.SurveyDirSave();
 
@@ -72,8 +78,9 @@ namespace GageViewMovie.Tests
             Assert.True(File.Exists(Path.Combine(strOld, "VideoFileEpoch650", "a.avi")));
             Assert.False(File.Exists(Path.Combine(strOld, "a.VID")));
             Assert.True(Directory.Exists(Path.Combine(strOld, "VideoFile6LT")));
+            Assert.True(File.Exists(Path.Combine(strInterrupted, "VideoFileEpoch650", "c.VID")));
+            Assert.True(Directory.Exists(Path.Combine(strInterrupted, "VideoFile6LT")));
             Assert.True(File.Exists(Path.Combine(strUpgraded, "b.VID")));
-            Assert.False(Directory.Exists(Path.Combine(strUpgraded, "VideoFile6LT")));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace GageViewMovie.Tests
     internal class VidFile
     {
         public const int HEADER_SIZE = 1432;
-        public const int SETUP_650_SIZE = 1852;
+        public const int SETUP_650_SIZE = 1848;
         public const int SETUP_6LT_SIZE = 1884;
         public const int RESULTS_650_SIZE = 456;
         public const int RESULTS_6LT_SIZE = 384;

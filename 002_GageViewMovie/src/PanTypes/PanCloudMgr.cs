@@ -97,6 +97,8 @@ namespace PanTypes
                     strResult = "{ \"filedata\": " + strResult + "}";
                     fileList = (FileList)JsonConvert.DeserializeObject(strResult, typeof(FileList));
                 }
+                else
+                    return false;
             }
             catch (Exception ex)
             {
@@ -119,10 +121,6 @@ namespace PanTypes
                     //This is your file in a bytearray!   
                     var fileBytes = response.Result.Content.ReadAsByteArrayAsync().Result;
 
-                    if (File.Exists(strFilename))
-                    {
-                        File.Delete(strFilename);
-                    }
                     // One byte a character, so the recording's bytes come back unchanged.
                     Encoding byteEncoding = Encoding.GetEncoding("ISO-8859-1");
                     String strContentDecode = byteEncoding.GetString(fileBytes);
@@ -131,7 +129,10 @@ namespace PanTypes
                     {
                         //Edit file from  posttestserver
                         string strSubKey = "Upload contains PUT data:";
-                        int iFrom = strContentDecode.IndexOf(strSubKey) + strSubKey.Length + 1;
+                        int iFrom = strContentDecode.IndexOf(strSubKey);
+                        if (iFrom < 0)
+                            return false;
+                        iFrom += strSubKey.Length + 1;
                         strContentDecode = strContentDecode.Substring(iFrom, strContentDecode.Length - iFrom);
             
                         //Edit file from  posttestserver
@@ -141,16 +142,26 @@ namespace PanTypes
                         //Edit file from  custom server
                         int iFrom = strContentDecode.IndexOf("filename=");
                         strContentDecode = strContentDecode.Substring(iFrom, strContentDecode.Length - iFrom);
-                        iFrom = strContentDecode.IndexOf(".VID") + 9;
+                        iFrom = strContentDecode.IndexOf(".VID");
+                        if (iFrom < 0)
+                            return false;
+                        iFrom += 9;
                         int iTo = 43;
                         strContentDecode = strContentDecode.Substring(iFrom, strContentDecode.Length - iFrom -iTo);
                         //Edit file from  custom server
                     }
                     byte[] bytesSaveToFile;
                     bytesSaveToFile = byteEncoding.GetBytes(strContentDecode);
+                    // The file already there goes only once the new content is in hand.
+                    if (File.Exists(strFilename))
+                    {
+                        File.Delete(strFilename);
+                    }
                     System.IO.File.WriteAllBytes(strFilename, bytesSaveToFile);
 
                 }
+                else
+                    return false;
             }
             catch (Exception ex)
             {
