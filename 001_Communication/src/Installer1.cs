@@ -71,6 +71,7 @@ namespace Communication {
       string dllPath =  GetType().Assembly.Location;
       string strPath = Path.GetDirectoryName(dllPath);
       string strLogFile = strPath + "\\Log.txt";
+      StreamWriter sw = null;
 
       try {
 
@@ -88,9 +89,9 @@ namespace Communication {
 
         strExePath = strPath + "\\GageViewVideo.exe";
 
-        // If the code between here and Close throws, this writer is never closed and the catch
-        // opens Log.txt again in append mode.
-        StreamWriter sw = new StreamWriter(strLogFile, true);
+        // If the code between here and Close throws, the catch closes this writer before it opens
+        // Log.txt again in append mode.
+        sw = new StreamWriter(strLogFile, true);
         sw.WriteLine("1. UnInstall Start: " + DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToLongTimeString());
         // Passing false selects UninstallAsActiveX.bat. Its errors are logged to DriverLog.txt
         // inside InstallBytescout and do not reach this catch, so Log.txt still gets the end line.
@@ -104,6 +105,8 @@ namespace Communication {
       }
       catch(Exception ex) {
 			
+        if (sw != null)
+          sw.Close();
         StreamWriter streamWriter = new StreamWriter(strLogFile, true);
         streamWriter.WriteLine("UnInstall Exception: " + ex.Message + " Please try again");
         MessageBox.Show("UnInstall Exception: " + ex.Message);
@@ -136,9 +139,8 @@ namespace Communication {
 
     private bool IsOS64Bit(){
       bool bIs64Bit = false;
-      // The 64-bit check only looks for a SysWOW64 folder on drive C, so a system installed on
-      // another drive counts as 32-bit.
-      if(Directory.Exists("C:\\Windows\\SysWOW64")) {
+      // A 64-bit system has a SysWOW64 folder in its Windows folder, on whatever drive.
+      if(Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), "SysWOW64"))) {
         bIs64Bit = true;
       }
       return bIs64Bit;
@@ -163,16 +165,17 @@ namespace Communication {
       string dllPath =  GetType().Assembly.Location;
       string strPath = Path.GetDirectoryName(dllPath);
       string strLogFile = strPath + "\\DriverLog.txt";
+      StreamWriter sw = null;
       try {
         ShowDebugMsg("Begin InstallBytescout strLogFile:" + strLogFile);
-        StreamWriter sw = new StreamWriter(strLogFile, true);
+        sw = new StreamWriter(strLogFile, true);
         sw.WriteLine("InstallBytescout Start: " + DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToLongTimeString());
         sw.Close();
 
         ShowDebugMsg("2. strPath:" + strPath);
         sw = new StreamWriter(strLogFile, true);
-        // This writer stays open until after the batch file exits; an exception before then leaves
-        // it unclosed while the catch opens the same file again.
+        // This writer stays open until after the batch file exits; on an exception before then the
+        // catch closes it before it opens the same file again.
         sw.WriteLine("InstallBytescout Start: strPath = " + strPath);
 
 	    Process proc = new Process();
@@ -193,9 +196,10 @@ namespace Communication {
         proc.StartInfo.WorkingDirectory = strPath;
         ShowDebugMsg("5 Before proc.Start()");
 	    proc.Start();
-		// Busy-waits until the batch file exits, so uninstall does not go on while it is still
-		// running. The console output is redirected but never read, so a batch that writes enough
-		// to fill the pipe can block and this loop never ends.
+		// The redirected console output is read to its end, so the batch never blocks on a full
+		// pipe; then this busy-waits until it exits, so uninstall does not go on while it is still
+		// running.
+		proc.StandardOutput.ReadToEnd();
 		while(!proc.HasExited){}
 		ShowDebugMsg("6. Begin Reg loop:");
         sw.Close();
@@ -205,6 +209,8 @@ namespace Communication {
       }
       catch(Exception ex) {
 
+        if (sw != null)
+          sw.Close();
         StreamWriter streamWriter = new StreamWriter(strLogFile, true);
         streamWriter.WriteLine("InstallBytescout Exception: " + ex.Message + " Please try again");
         streamWriter.Close();
@@ -251,8 +257,9 @@ namespace Communication {
         proc.StartInfo.RedirectStandardOutput = true;
         proc.StartInfo.WorkingDirectory = strInfRegPath;
 	    proc.Start();
-		// Same busy-wait as the batch run: the registration tool must finish before Install
-		// returns, and its redirected output is never drained.
+		// Same drain and busy-wait as the batch run: the registration tool must finish before
+		// Install returns.
+		proc.StandardOutput.ReadToEnd();
 		while(!proc.HasExited){}
 
       }

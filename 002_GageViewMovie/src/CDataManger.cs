@@ -169,10 +169,11 @@ namespace GageViewMovie
 
             System.Data.OleDb.OleDbConnectionStringBuilder csb = new System.Data.OleDb.OleDbConnectionStringBuilder(); 
             csb["Provider"] = "Microsoft.Jet.OLEDB.4.0";
-            // This uses the m_strDatabase field rather than the argument, so callers must set the
-            // field first.
-            csb["Data Source"] = m_strDatabase;
+            csb["Data Source"] = strDatabase;
 
+            // A connection already open is closed before it is replaced.
+            if (m_cnDT != null)
+                m_cnDT.Close();
             m_cnDT = new System.Data.OleDb.OleDbConnection(csb.ConnectionString);
             m_cnDT.Open();
         }
@@ -191,9 +192,7 @@ namespace GageViewMovie
         public bool CreateDb(string strDeviceType, string strDatabase)
         {
             bool bret = false;
-            // GetDirectoryName drops the trailing separator, so the log name is joined straight
-            // onto the directory name.
-            String strLogFile = Path.GetDirectoryName(strDatabase) + Path.GetFileNameWithoutExtension(strDatabase) + ".log";
+            String strLogFile = Path.Combine(Path.GetDirectoryName(strDatabase), Path.GetFileNameWithoutExtension(strDatabase) + ".log");
             if (File.Exists(strDatabase))
             {
                 try

@@ -128,13 +128,11 @@ namespace GageViewMovie
         /// </summary>
         public static object ExecuteScalar(string strSqlString, OleDbParameter[] parameters)
         {
+            OleDbCommand command = buildCommand(strSqlString, parameters);
             try
             {
-                OleDbCommand command = buildCommand(strSqlString, parameters);
                 command.Connection.Open();
 
-                // If this throws, the close below is skipped and the connection stays open until
-                // it is collected.
                 object result = command.ExecuteScalar();
 
                 command.Parameters.Clear();
@@ -144,6 +142,8 @@ namespace GageViewMovie
             }
             catch (Exception e)
             {
+                command.Connection.Close();
+
                 string strMsg;
 
                 strMsg = "Error: " + e.Message + " Line: " + e.Source;
@@ -221,11 +221,10 @@ namespace GageViewMovie
         public static object ExecuteNonQueryIdentity(string strSqlString, OleDbParameter[] parameters)
         {
             string strMsg;
+            OleDbCommand command = buildCommand(strSqlString, parameters);
 
             try
             {
-                OleDbCommand command = buildCommand(strSqlString, parameters);
-
                 command.Connection.Open();
                 command.ExecuteNonQuery();
 
@@ -244,6 +243,7 @@ namespace GageViewMovie
             }
             catch (Exception e)
             {
+                command.Connection.Close();
                 strMsg = "Error: " + e.Message + " Line: " + e.Source;
 
                 // Rethrowing with "throw e" resets the exception's stack trace to this line.
@@ -311,10 +311,9 @@ namespace GageViewMovie
         /// </summary>
         public static DataSet ExecuteDataSet(string strSqlString, string strTableName, OleDbParameter[] parameters)
         {
+            OleDbCommand command = buildCommand(strSqlString, parameters);
             try
             {
-                OleDbCommand command = buildCommand(strSqlString, parameters);
-
                 using (OleDbDataAdapter adapter = new OleDbDataAdapter())
                 {
                     command.Connection.Open();
@@ -330,6 +329,8 @@ namespace GageViewMovie
             }
             catch (Exception e)
             {
+                command.Connection.Close();
+
                 string strMsg;
 
                 strMsg = "Error: " + e.Message + " Line: " + e.Source;
@@ -351,9 +352,14 @@ namespace GageViewMovie
                 // The builder is not used directly; creating it attaches it to the adapter, and
                 // Update needs that to build commands.
                 OleDbCommandBuilder cb = new OleDbCommandBuilder(adapter);
-                adapter.Update(ds, strTableName);
-
-                command.Connection.Close();
+                try
+                {
+                    adapter.Update(ds, strTableName);
+                }
+                finally
+                {
+                    command.Connection.Close();
+                }
             }
             // Always returns true; failures surface as exceptions from Open or Update.
             return true;
@@ -386,10 +392,16 @@ namespace GageViewMovie
 
             adpt.SelectCommand = cmd;
 
-            adpt.Fill(ds, strTableName);
+            try
+            {
+                adpt.Fill(ds, strTableName);
+            }
+            finally
+            {
+                cmd.Connection.Close();
+            }
 
             cmd.Parameters.Clear();
-            cmd.Connection.Close();
 
             return adpt;
         }
@@ -420,10 +432,16 @@ namespace GageViewMovie
             {
                 command.Connection.Open();
 
-                adapter.Fill(ds, strTableName);
+                try
+                {
+                    adapter.Fill(ds, strTableName);
+                }
+                finally
+                {
+                    command.Connection.Close();
+                }
 
                 command.Parameters.Clear();
-                command.Connection.Close();
             }
         }
         #endregion

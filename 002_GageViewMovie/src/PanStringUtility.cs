@@ -245,17 +245,17 @@ namespace GageViewMovie
 		}
 		
 		/// <summary>
-		/// Returns the lines from the first start marker through the next "EOB" line; if no "EOB"
-		/// follows, iEnd is -1 and the array size turns negative, which throws.
+		/// Returns the lines from the first start marker through the next "EOB" line; with no start
+		/// marker, or no "EOB" after it, it returns null.
 		/// </summary>
 		public static string[] GetFTPBlock(string[] strPackets, string strSOB)
 		{
 			string[] strRtn = null;
 			
 			int iIndex = GetBlockIndex(strPackets, strSOB);
-			if (iIndex > -1)
+			int iEnd = (iIndex > -1) ? GetBlockIndex(strPackets, "EOB", iIndex) : -1;
+			if (iEnd > -1)
 			{
-				int iEnd = GetBlockIndex(strPackets, "EOB", iIndex);
 				strRtn = new string[(iEnd - iIndex + 1)];
 				for (int i = iIndex; i <= iEnd; i++)
 				{

@@ -1275,7 +1275,8 @@ namespace GageViewMovie
             }
             else
             {
-                strTime = timeStr.Substring(0, 7);
+                // A whole number of seconds has no fraction: minutes and seconds, then ".0".
+                strTime = timeStr.Substring(3, 5) + ".0";
             }
             
             return strTime;
@@ -2092,9 +2093,8 @@ namespace GageViewMovie
             var xMax = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             var yMax0 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             var yMax255 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
-            // If both widths are integers this is integer division, so the ratio is truncated
-            // before it is stored as a float.
-            float fMultiplier = m_iGridWidth/m_setupdata.m_iWaveformGridWidth;
+            // The ratio is taken in floats, as the curves take it, so the lines stay on them.
+            float fMultiplier = (float) m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
             var fValue = 0f;
             var fWaveMax0 = 0f;
             var fXValue = 0f;
@@ -2150,7 +2150,7 @@ namespace GageViewMovie
             var xMax = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             var yMax0 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             var yMax255 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
-            float fMultiplier = m_iGridWidth/m_setupdata.m_iWaveformGridWidth;
+            float fMultiplier = (float) m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
             for (var i = 0; i < linePoints.Length; i++)
             {
                 if (linePoints[i] != 0 && i != 0)
@@ -2284,9 +2284,8 @@ namespace GageViewMovie
         /// </summary>
         internal void CalculateMinDisplayPts(float[] fMin, int iStart, int iEnd, int iLeft, int npts)
         {
-            // The ratio is truncated to a whole number before it multiplies the index. Any
-            // fraction of the ratio is therefore lost, not rounded.
-            var fMultiplier = (uint) (m_iGridWidth/m_setupdata.m_iWaveformGridWidth);
+            // The ratio is taken in floats, as for the curves; each product is truncated.
+            var fMultiplier = (float) m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
             int iMaxPoints = m_fMaxPosList.Length;
             for (var i = iStart; i < iEnd && i < iMaxPoints; i++)
             {
@@ -2447,6 +2446,7 @@ namespace GageViewMovie
             if (m_iCurRec == 0)
             {
                 m_dacList.Clear();
+                m_dacPenWidthList.Clear();
             }
             DAC_TYPE eDacType = Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_eDacType;
             int iStart = 0;

@@ -495,9 +495,10 @@ namespace GageViewMovie
             while (enumerator.MoveNext())
             {
                 // Each derived curve is built from the reference slot after the gain has been
-                // applied to it. A key equal to origindbCurvePos would overwrite the reference
-                // while it is still being read, so enumeration order would matter.
-                m_fCurveData[(int)enumerator.Key] = FormatdbFloatCurve(m_fCurveData[origindbCurvePos], (float)enumerator.Value);
+                // applied to it. The reference slot's own key (0 dB for custom and CNDAC) is
+                // passed over, so the reference is never rewritten while it is still being read.
+                if ((int)enumerator.Key != origindbCurvePos)
+                    m_fCurveData[(int)enumerator.Key] = FormatdbFloatCurve(m_fCurveData[origindbCurvePos], (float)enumerator.Value);
             }
 
             return retVal;

@@ -99,7 +99,7 @@ namespace GageViewMovie
 
                     // This passes the gate's m_fDelay rather than the setup delay used in the
                     // untracked branch.
-                    SetStartPos(x, this.m_gate1Data.m_fDelay, this.m_fPixel, this.m_gate1Data);
+                    SetStartPos(x, this.m_gate1Data.m_fDelay, this.m_gate1Data.m_fPixel, this.m_gate1Data);
                 }
             }
         }
@@ -335,7 +335,7 @@ namespace GageViewMovie
 
             // Adjust the gate width.  The width may go past the
             // waveform.
-            if ((uint)(this.m_gateData.m_iWidth + this.m_gateData.m_iXPos) >= this.m_ixWave)
+            if ((this.m_gateData.m_iWidth + this.m_gateData.m_iXPos) >= this.m_ixWave)
             {
                 if (this.m_gateData.m_iXPos > this.m_ixWave)
                 {
@@ -1534,11 +1534,10 @@ namespace GageViewMovie
             }
 
             // If the gate start lies past a known crossing, the drawn X is pulled back to 5 pixels
-            // before the sound path. Screen X and a waveform-point value are mixed in that
-            // difference.
+            // before the sound path, taken to screen X as the gate start is.
             if (m_gateData.m_iXPos > (int)m_gateData.m_iSoundpath && m_gateData.m_iSoundpath > 0)
             {
-                int diff = (int)fXvalue - (int)m_gateData.m_iSoundpath;
+                int diff = (int)fXvalue - (int)(m_iLeft + dx * m_gateData.m_iSoundpath);
                 fXvalue = fXvalue - diff - 5;
             }
             
@@ -2064,9 +2063,9 @@ namespace GageViewMovie
                 if (gateData.m_eTrackType == GATE_TRACK_TYPE.GATE_TRACK_GATE1_GATEIFON
                    && m_gateIfData.m_swStatus == SWITCH.ON && m_setupData.m_swGateIfRun == SWITCH.ON)
                 {
-                    // With gate-1-via-IF tracking in the IF run, the shift becomes the product of
-                    // the two offsets, not a difference from the delay.
-                    fDelayFix = m_fPixel * fTrack * fTrack1;
+                    // With gate-1-via-IF tracking in the IF run, the shift is taken from the IF
+                    // position (fTrack1 is its negative), not from the delay.
+                    fDelayFix = m_fPixel * (fTrack + fTrack1);
                 }
 
 
@@ -2289,11 +2288,11 @@ namespace GageViewMovie
 			}
 			else
 			{			
-				gateIfRealPos = m_gate2RealTimeData.m_fGateSoundPath_us;
-				
-				if (this.m_setupData.m_swCorrosionGage == SWITCH.ON)
+				// gateIfRealPos keeps the IF crossing read above; with the corrosion gage on it takes
+				// the IF gate's corrosion sound path.
+				if (m_gateIfRealTimeData != null && this.m_setupData.m_swCorrosionGage == SWITCH.ON)
 				{
-					gateIfRealPos = m_gate2RealTimeData.m_fGateSoundPath_Corrosion_us;
+					gateIfRealPos = m_gateIfRealTimeData.m_fGateSoundPath_Corrosion_us;
 				}			
 				
 				float	fValue = 0;
@@ -2477,9 +2476,8 @@ namespace GageViewMovie
 			m_gate1Data.m_fPixel = GetGatePixel();
 
 			m_gate2Data.m_fPixel = GetGatePixel();
-			// The check is on the real-time IF data, but the setter writes m_gateIfData, so both
-			// need to be non-null together.
-			if (m_gateIfRealTimeData != null)
+			// A setup without an IF gate leaves it out, whatever IF results the records carry.
+			if (m_gateIfData != null && m_gateIfRealTimeData != null)
 			{
 				m_gateIfData.m_fPixel = GetGatePixel();
 			}

@@ -5,6 +5,7 @@ using System.Configuration.Install;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace GageViewMovie.Tests
@@ -75,18 +76,39 @@ namespace GageViewMovie.Tests
         }
 
         [Fact]
-        public void MissingDriverToolIsLoggedWithoutFailingTheInstall()
+        public void MissingToolsAreLoggedWithoutFailingTheInstallOrUninstall()
         {
             string strFolder = InstallFolder();
             File.Delete(Path.Combine(strFolder, "wdreg.exe"));
+            File.Delete(Path.Combine(strFolder, "BytescoutRedistributable", "UninstallAsActiveX.bat"));
 
             InstallThenUninstall(strFolder);
 
-            Assert.Contains("RunInfRegistration Exception", File.ReadAllText(Path.Combine(strFolder, "DriverLog.txt")));
+            string strDriverLog = File.ReadAllText(Path.Combine(strFolder, "DriverLog.txt"));
+            Assert.Contains("RunInfRegistration Exception", strDriverLog);
+            Assert.Contains("InstallBytescout Exception", strDriverLog);
             Assert.False(File.Exists(Path.Combine(strFolder, "log.txt")));
             string strLog = File.ReadAllText(Path.Combine(strFolder, "Log.txt"));
             Assert.DoesNotContain("Install Exception", strLog);
             Assert.Contains("4. UnInstall End", strLog);
+        }
+
+        [Fact]
+        public void ToolsThatWriteMuchOutputStillFinish()
+        {
+            string strFolder = InstallFolder();
+            // Each tool first writes more than a pipe holds; rewriting the files keeps them runnable.
+            string strOutput = "#!/bin/sh\nhead -c 300000 /dev/zero\n";
+            foreach (string strTool in new[] { "wdreg.exe", Path.Combine("BytescoutRedistributable", "UninstallAsActiveX.bat") })
+            {
+                string strFile = Path.Combine(strFolder, strTool);
+                File.WriteAllText(strFile, strOutput + File.ReadAllText(strFile));
+            }
+
+            Assert.True(Task.Run(() => InstallThenUninstall(strFolder)).Wait(TimeSpan.FromSeconds(60)), "the install hangs");
+
+            Assert.Single(File.ReadAllLines(Path.Combine(strFolder, "log.txt")));
+            Assert.True(File.Exists(Path.Combine(strFolder, "UninstallAsActiveX.log")));
         }
     }
 }
