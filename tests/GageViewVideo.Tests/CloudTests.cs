@@ -65,6 +65,31 @@ namespace GageViewMovie.Tests
         }
 
         [Fact]
+        public void FailedRequestsSayFailedAndKeepTheFileThere()
+        {
+            using (CloudStoreServer server = new CloudStoreServer(FreePort()))
+            {
+                PanCloudMgr cloud = CloudAt(server.BaseAddress);
+                string strTarget = Path.Combine(VidFile.TempDir(), "Kept.VID");
+                File.WriteAllBytes(strTarget, new byte[] { 7, 7, 7 });
+
+                // No such recording: the store answers 404.
+                Assert.False(cloud.DownLoadFile(server.BaseAddress + "data/9", strTarget));
+                // The list is no recording: it has none of a recording's markers.
+                Assert.False(cloud.DownLoadFile(server.BaseAddress + "list", strTarget));
+                Assert.Equal(new byte[] { 7, 7, 7 }, File.ReadAllBytes(strTarget));
+
+                UserSetting setting = new UserSetting();
+                setting.Init(false);
+                setting.WriteSetting("CloudFileListUrl", server.BaseAddress + "data/9");
+                setting.SaveSetting();
+                bool bOk = true;
+                new PanCloudMgr().GetFileListOnCloud(ref bOk);
+                Assert.False(bOk);
+            }
+        }
+
+        [Fact]
         public void WithTheStoreDownNothingSucceeds()
         {
             string strBaseAddress = "http://127.0.0.1:" + FreePort() + "/";

@@ -78,6 +78,69 @@ namespace GageViewMovie.Tests
         }
 
         [Fact]
+        public void DacWithTvgOnAndAnEmptyTableIsStillBuilt()
+        {
+            VidFile vid = new VidFile(false);
+            VidFile.SetInt(vid.Setup, VidFile.DAC_TYPE, (int)DAC_TYPE.DAC_ASME);
+            VidFile.SetInt(vid.Setup, VidFile.SW_TVG, (int)SWITCH.ON);
+            cMovieFileInfo info = Load(vid);
+
+            cRtDacRecord dac = new cRtDacRecord();
+            dac.init();
+            dac.UpdateDac(0);
+
+            Assert.Equal(0, info.m_DisplayDac.m_iNumberPoints);
+            Assert.Equal(new float[8], info.m_DisplayDac.m_nAdtEnd);
+        }
+
+        private static VidFile SingleElementDgs(float fNearField, float fBeamSpread)
+        {
+            VidFile vid = new VidFile(false);
+            VidFile.SetFloat(vid.Setup, VidFile.VELOCITY, 0.2325f);
+            VidFile.SetFloat(vid.Setup, VidFile.RANGE_US, 20f);
+            VidFile.SetInt(vid.Setup, VidFile.SW_DGS_MODE, (int)SWITCH.ON);
+            VidFile.SetInt(vid.Setup, VidFile.CURVE_END, 500);
+            VidFile.SetFloat(vid.Setup, VidFile.DGS_NEAR_FIELD, fNearField);
+            VidFile.SetFloat(vid.Setup, VidFile.DGS_G, fBeamSpread);
+            return vid;
+        }
+
+        [Fact]
+        public void DgsCurveOfANegativeBeamSpreadAndAFailedCurve()
+        {
+            cMovieFileInfo info = Load(SingleElementDgs(0.2f, -0.5f));
+            cRtDgsRecord dgs = new cRtDgsRecord();
+            dgs.init();
+            dgs.UpdateDgs(0);
+            float[] registration = info.m_DisplayDgs.m_fRegistration;
+            Assert.All(registration, f => Assert.False(float.IsNaN(f)));
+            Assert.True(registration.Max() > 0);
+
+            // A near field far past the range can't place the curve's start: the calculation
+            // says so.
+            info = Load(SingleElementDgs(1000f, 0.5f));
+            cDgsInfo failed = new cDgsInfo();
+            failed.Read(info.m_SetupData.m_optData);
+            Assert.False(failed.CalculateCurves(info.m_SetupData, (cVideoFileBlock)info.m_VideoBlockList[0]));
+        }
+
+        [Fact]
+        public void ProbeKeepsItsTypeAndConvertsItsNearField()
+        {
+            CDgsProbeInfo probe = new CDgsProbeInfo();
+            probe.m_strProbeType = probe.m_strDGSProbeTypes[2];
+            Assert.Equal(2, probe.ProbeTypeIndex);
+            Assert.Equal("DUAL", probe.m_strProbeType);
+
+            probe.m_strUnits = "in";
+            probe.NearFieldDistance = 0.5f;
+            Assert.Equal(12.7f, probe.m_cProbeMm.m_fNearFieldDistance, 3);
+            probe.m_strUnits = "mm";
+            probe.NearFieldDistance = 25.4f;
+            Assert.Equal(1f, probe.m_cProbeInch.m_fNearFieldDistance, 3);
+        }
+
+        [Fact]
         public void ApiMarkersShowTheMeasuredPointsRecorded()
         {
             VidFile vid = new VidFile(false);

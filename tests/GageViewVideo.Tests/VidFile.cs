@@ -38,6 +38,7 @@ namespace GageViewMovie.Tests
         public const int DAC_TYPE = 812;
         public const int DAC_POINT_COUNT = 820;
         public const int DAC_AMP_PCT = 824;
+        public const int SW_TVG = 1028;
         public const int TVG_TIME = 1072;
         public const int CURVE_END = 1504;
         public const int SW_DGS_MODE = 1508;
