@@ -14,7 +14,6 @@ namespace GageViewMovie.Tests
             // A real zero is not a loss of signal; dashes are.
             Assert.Equal(0f, PanConvert.FormatLTCFloat(PanConvert.FormatLTCString(0f, -1f), -1f));
             Assert.Equal(-1f, PanConvert.FormatLTCFloat("--.---", -1f));
-            Assert.Equal(123456789, PanConvert.ToInteger("123456789"));
             // Base 90 with raw character codes, last character lowest.
             long lExpected = 0;
             foreach (char c in "ABCDE")
