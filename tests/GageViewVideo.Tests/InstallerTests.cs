@@ -94,7 +94,7 @@ namespace GageViewMovie.Tests
         }
 
         [Fact]
-        public void ToolsThatWriteMuchOutputStillFinish()
+        public async Task ToolsThatWriteMuchOutputStillFinish()
         {
             string strFolder = InstallFolder();
             // Each tool first writes more than a pipe holds; rewriting the files keeps them runnable.
@@ -105,7 +105,9 @@ namespace GageViewMovie.Tests
                 File.WriteAllText(strFile, strOutput + File.ReadAllText(strFile));
             }
 
-            Assert.True(Task.Run(() => InstallThenUninstall(strFolder)).Wait(TimeSpan.FromSeconds(60)), "the install hangs");
+            Task run = Task.Run(() => InstallThenUninstall(strFolder));
+            Assert.True(run == await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(60))), "the install hangs");
+            await run;
 
             Assert.Single(File.ReadAllLines(Path.Combine(strFolder, "log.txt")));
             Assert.True(File.Exists(Path.Combine(strFolder, "UninstallAsActiveX.log")));
