@@ -53,13 +53,7 @@ namespace GageViewMovie.Tests
         [Fact]
         public void DgsCurveOfASingleElementProbeFallsPastItsPeakWithWarningBelow()
         {
-            VidFile vid = new VidFile(false);
-            VidFile.SetFloat(vid.Setup, VidFile.VELOCITY, 0.2325f);
-            VidFile.SetFloat(vid.Setup, VidFile.RANGE_US, 20f);
-            VidFile.SetInt(vid.Setup, VidFile.SW_DGS_MODE, (int)SWITCH.ON);
-            VidFile.SetInt(vid.Setup, VidFile.CURVE_END, 500);
-            VidFile.SetFloat(vid.Setup, VidFile.DGS_NEAR_FIELD, 0.2f);
-            VidFile.SetFloat(vid.Setup, VidFile.DGS_G, 0.5f);
+            VidFile vid = SingleElementDgs(0.2f, 0.5f);
             VidFile.SetFloat(vid.Setup, VidFile.WARN_LEVEL, -6f);
             cMovieFileInfo info = Load(vid);
 
