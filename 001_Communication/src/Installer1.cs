@@ -87,8 +87,6 @@ namespace Communication {
 
         string strExePath = strPath + "\\GageViewVideo.exe";
 
-        strExePath = strPath + "\\GageViewVideo.exe";
-
         // If the code between here and Close throws, the catch closes this writer before it opens
         // Log.txt again in append mode.
         sw = new StreamWriter(strLogFile, true);
@@ -150,13 +148,10 @@ namespace Communication {
     private string GetApplicationInfPath() {	  
       string dllPath =  GetType().Assembly.Location;
       string strPath = Path.GetDirectoryName(dllPath);
-      OperatingSystem osInfo = System.Environment.OSVersion;
-	  
-      string strOsPath = strPath;
 
       m_bIs64Bit = IsOS64Bit();
 	  
-      return strOsPath;
+      return strPath;
     }
 
 
@@ -242,7 +237,7 @@ namespace Communication {
 		Process proc = new Process();
         proc.EnableRaisingEvents=false;
 
-        string strCmdLineOppositeAction = (bInstall) ? " install" : " uninstall";
+        string strCmdLineAction = (bInstall) ? " install" : " uninstall";
 
         // m_bIs64Bit and m_AppInfPath are only set by GetApplicationInfPath, so that must run
         // before this method. With an unset path the file name becomes a bare "\wdreg.exe" and
@@ -250,7 +245,7 @@ namespace Communication {
         proc.StartInfo.FileName = strInfRegPath + ((m_bIs64Bit) ? "\\wdreg_64.exe" : "\\wdreg.exe");
         // The argument string ends with " install" or " uninstall" taken from bInstall; the tool
         // writes its own log.txt in the working directory, which is not DriverLog.txt.
-        proc.StartInfo.Arguments = "-compat -inf Epoch6LT.inf -log log.txt" + strCmdLineOppositeAction ;
+        proc.StartInfo.Arguments = "-compat -inf Epoch6LT.inf -log log.txt" + strCmdLineAction ;
 								
         proc.StartInfo.CreateNoWindow = true;
         proc.StartInfo.UseShellExecute = false;
