@@ -412,7 +412,7 @@ namespace GageViewMovie
       {
         if (htKeyList != null)
         {
-          IDictionaryEnumerator ie = (IDictionaryEnumerator)htKeyList.GetEnumerator();
+          IDictionaryEnumerator ie = htKeyList.GetEnumerator();
           while (ie.MoveNext())
           {
             // First match wins; if no entry matches, the index is unchanged and false is returned.
@@ -449,7 +449,7 @@ namespace GageViewMovie
     {
       if (m_eValueListType == EValueType.value_Key && htKeyList != null)
       {
-        IDictionaryEnumerator ie = (IDictionaryEnumerator)htKeyList.GetEnumerator();
+        IDictionaryEnumerator ie = htKeyList.GetEnumerator();
         while (ie.MoveNext())
         {
           if ((int)ie.Value == nValue)
@@ -635,7 +635,7 @@ namespace GageViewMovie
         {
           if (htKeyList != null)
           {
-            IDictionaryEnumerator ie = (IDictionaryEnumerator)htKeyList.GetEnumerator();
+            IDictionaryEnumerator ie = htKeyList.GetEnumerator();
             while (ie.MoveNext())
             {
               if ((int)ie.Value == nValue)

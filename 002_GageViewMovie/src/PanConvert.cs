@@ -117,7 +117,7 @@ namespace GageViewMovie
 			try
 			{
 				str = str.Trim();
-				rtnValue = str == ""?(UInt32)0:Convert.ToUInt32(str);
+				rtnValue = str == ""?0:Convert.ToUInt32(str);
 			}
 			catch
 			{
@@ -463,7 +463,7 @@ namespace GageViewMovie
 					char[] cData = strData.ToCharArray(i + 1, 1);
 					int iCVal = Convert.ToInt32(cData[0]) - iOffset;
 	                
-					fData[j++] = (float)(fMult*((16* ipCVal) + iCVal));
+					fData[j++] = fMult*((16* ipCVal) + iCVal);
 				}
 			}
 			catch
@@ -517,7 +517,7 @@ namespace GageViewMovie
 					int ipCVal = Convert.ToInt32(cpData[0]) - iOffset;
 					int iCVal = Convert.ToInt32(cData[0]) - iOffset;
 	                
-					fData[iK++] = (float)((16* ipCVal) + iCVal);
+					fData[iK++] = (16* ipCVal) + iCVal;
 
 					// Second Byte (2* nLength = offset)
 					char[] cpData2 = strData.ToCharArray(i + (2* nLength), 1);
@@ -525,7 +525,7 @@ namespace GageViewMovie
 					ipCVal = Convert.ToInt32(cpData2[0]) - iOffset;
 					iCVal = Convert.ToInt32(cData[0]) - iOffset;
 	                
-					fData[iK++] = (float)((16* ipCVal) + iCVal);
+					fData[iK++] = (16* ipCVal) + iCVal;
 				}
 
 				
@@ -554,8 +554,8 @@ namespace GageViewMovie
 		/// </summary>
 		public static String IntegerToEpoch4String(int iValue)
 		{
-			int iTopVal = (int)(iValue / 16);
-			int iBottomVal = (int)(iValue % 16);
+			int iTopVal = iValue / 16;
+			int iBottomVal = iValue % 16;
 
 			char c = (char)(iTopVal + 65);
 			char cp = (char)(iBottomVal + 65);

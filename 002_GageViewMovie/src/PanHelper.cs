@@ -163,9 +163,9 @@ namespace GageViewMovie
             }
             if (setupData.m_eTransModeType == MODE_TYPE.MODE_THROUGH)
             {
-                return fThick / (float)setupData.m_fVelocity;
+                return fThick / setupData.m_fVelocity;
             }
-            return (float)(fThick * 2.0 / (float)setupData.m_fVelocity);
+            return (float)(fThick * 2.0 / setupData.m_fVelocity);
         }
 
         /// <summary>

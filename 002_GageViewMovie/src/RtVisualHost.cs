@@ -2094,7 +2094,7 @@ namespace GageViewMovie
             var yMax0 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             var yMax255 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             // The ratio is taken in floats, as the curves take it, so the lines stay on them.
-            float fMultiplier = (float) m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
+            float fMultiplier = m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
             var fValue = 0f;
             var fWaveMax0 = 0f;
             var fXValue = 0f;
@@ -2103,13 +2103,13 @@ namespace GageViewMovie
                 fXValue = m_iWaveFormBegX + fMultiplier*linePoints[i];
                 if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
-                    fValue = m_iWaveFormEndY - (float) m_rtScaleData.scale_s0_100p_rectify[iRange]*m_fYScale;
-                    fWaveMax0 = m_iWaveFormEndY - (float) m_rtScaleData.scale_s0_100p_rectify[0]*m_fYScale;
+                    fValue = m_iWaveFormEndY - m_rtScaleData.scale_s0_100p_rectify[iRange]*m_fYScale;
+                    fWaveMax0 = m_iWaveFormEndY - m_rtScaleData.scale_s0_100p_rectify[0]*m_fYScale;
                 }
                 else
                 {
-                    fValue = m_iWaveFormEndY - (float) m_rtScaleData.scale_s0_110p_rectify[iRange]*m_fYScale;
-                    fWaveMax0 = m_iWaveFormEndY - (float) m_rtScaleData.scale_s0_110p_rectify[0]*m_fYScale;
+                    fValue = m_iWaveFormEndY - m_rtScaleData.scale_s0_110p_rectify[iRange]*m_fYScale;
+                    fWaveMax0 = m_iWaveFormEndY - m_rtScaleData.scale_s0_110p_rectify[0]*m_fYScale;
                 }
                 xMax[i] = fXValue;
                 yMax255[i] = fValue;
@@ -2150,7 +2150,7 @@ namespace GageViewMovie
             var xMax = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             var yMax0 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
             var yMax255 = new float[Global.gageMovieFile.m_MovieFileInfo.m_DisplayDac.m_nCurves];
-            float fMultiplier = (float) m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
+            float fMultiplier = m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
             for (var i = 0; i < linePoints.Length; i++)
             {
                 if (linePoints[i] != 0 && i != 0)
@@ -2183,7 +2183,7 @@ namespace GageViewMovie
         /// </summary>
         private void CalculateMaxDisplayPts(float[] fMax, ref int iStart, ref int iEnd, int npts, bool bFillIn)
         {
-            var fMultiplier = (float) m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
+            var fMultiplier = m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
             uint yPlus110AdjustmentWaveForm = 0;
 
             int iMaxPoints = m_fMaxPosList.Length;
@@ -2200,12 +2200,12 @@ namespace GageViewMovie
                     // The screen height is the scaled table value plus 1, then stretched by 3%.
                     // For example, a table value of 200 at Y scale 0.93 gives (186 + 1) * 1.03 =
                     // 192.6, so Y = 361 - 192 = 169 on the 650.
-                    var jimVal = ((float) m_rtScaleData.scale_s0_100p_rectify[(int) fMax[i]]*m_fYScale + 1)*1.03;
+                    var jimVal = (m_rtScaleData.scale_s0_100p_rectify[(int) fMax[i]]*m_fYScale + 1)*1.03;
                     m_fMaxPosList[i] = m_iWaveFormEndY -(int) jimVal;
                 }
                 else
                 {
-                    var jimVal = ((float) m_rtScaleData.scale_s0_110p_rectify[(int) fMax[i]]*m_fYScale + 1)*1.03;
+                    var jimVal = (m_rtScaleData.scale_s0_110p_rectify[(int) fMax[i]]*m_fYScale + 1)*1.03;
                     m_fMaxPosList[i] = (uint) (m_iWaveFormEndY - (int) jimVal - (int) yPlus110AdjustmentWaveForm);
                 }
                 // Y values at or above the DAC top line are held at that line, so a curve never
@@ -2228,12 +2228,12 @@ namespace GageViewMovie
                     if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                     {
                         m_fMaxPosList[i] = (float) (m_iWaveFormEndY -
-                                                    ((float) m_rtScaleData.scale_s0_100p_rectify[(int) fMax[iStart]]*m_fYScale + 1)*1.03);
+                                                    (m_rtScaleData.scale_s0_100p_rectify[(int) fMax[iStart]]*m_fYScale + 1)*1.03);
                     }
                     else
                     {
                         m_fMaxPosList[i] = (float) (m_iWaveFormEndY -
-                                                    ((float) m_rtScaleData.scale_s0_110p_rectify[(int) fMax[iStart]]*m_fYScale + 1)*1.03);
+                                                    (m_rtScaleData.scale_s0_110p_rectify[(int) fMax[iStart]]*m_fYScale + 1)*1.03);
                     }
                     if (m_fMaxPosList[i] <= m_iDacBegY)
                     {
@@ -2285,7 +2285,7 @@ namespace GageViewMovie
         internal void CalculateMinDisplayPts(float[] fMin, int iStart, int iEnd, int iLeft, int npts)
         {
             // The ratio is taken in floats, as for the curves; each product is truncated.
-            var fMultiplier = (float) m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
+            var fMultiplier = m_iGridWidth/(float) m_setupdata.m_iWaveformGridWidth;
             int iMaxPoints = m_fMaxPosList.Length;
             for (var i = iStart; i < iEnd && i < iMaxPoints; i++)
             {
@@ -2295,12 +2295,12 @@ namespace GageViewMovie
                 }
                 if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
-                    m_fMinPosList[i] = m_iWaveFormEndY - (float) m_rtScaleData.scale_s0_100p_rectify[(int) fMin[i]]*
+                    m_fMinPosList[i] = m_iWaveFormEndY - m_rtScaleData.scale_s0_100p_rectify[(int) fMin[i]]*
                                        m_fYScale + 1;
                 }
                 else
                 {
-                    m_fMinPosList[i] = m_iWaveFormEndY - (float) m_rtScaleData.scale_s0_110p_rectify[(int) fMin[i]]*
+                    m_fMinPosList[i] = m_iWaveFormEndY - m_rtScaleData.scale_s0_110p_rectify[(int) fMin[i]]*
                                        m_fYScale + 1;
                 }
                 m_fXPosList[i] = (uint) (i*fMultiplier);
@@ -2557,13 +2557,13 @@ namespace GageViewMovie
                 if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
                     m_fMaxPosList[i] = (float) (m_iWaveFormEndY -
-                                                ((float) m_rtScaleData.scale_s0_100p_rectify[(int) fValue]*m_fYScale + 1)*
+                                                (m_rtScaleData.scale_s0_100p_rectify[(int) fValue]*m_fYScale + 1)*
                                                 1.03);
                 }
                 else
                 {
                     m_fMaxPosList[i] = (float) (m_iWaveFormEndY -
-                                                ((float) m_rtScaleData.scale_s0_110p_rectify[(int) fValue]*m_fYScale + 1)*
+                                                (m_rtScaleData.scale_s0_110p_rectify[(int) fValue]*m_fYScale + 1)*
                                                 1.03);
                 }
                 // DGS points above the waveform top are held 1 pixel below it, unlike DAC, which

@@ -65,12 +65,12 @@ namespace GageViewMovie
             Global.gageMovieFile.m_MovieFileInfo.m_iTimeFrame = GetTotalTimeFrame(iCurRec);
             Global.gageMovieFile.m_MovieFileInfo.m_bFlag = GetFlag(iCurRec);
             float fOldH = 255.0f;
-            float fNewH = ((float)m_iGridHeight / fOldH);
+            float fNewH = (m_iGridHeight / fOldH);
 
             // The number of columns comes from the setup data. X spacing is the grid width divided
             // by the recorded grid width. For example, 465 / 465 gives 1 pixel per sample.
             int iCount = m_setupdata.m_iWaveformWidth;
-            float fNewW = (float)m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth;
+            float fNewW = m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth;
             float fMinPos = 0;
             float fMaxPos = 0;
             float fXPos = 0;
@@ -79,27 +79,27 @@ namespace GageViewMovie
             fMaxPosList = new float[iCount];
             fXPosList = new float[iCount];
 
-            float fYFactorPos = (float)m_iWaveFormEndY;
+            float fYFactorPos = m_iWaveFormEndY;
 
             for (int i = 0; i < iCount; i++)
             {
-                if (((float)oVideoFileBlock.m_WaveformData.m_iMinData[i]) > fOldH)
+                if (oVideoFileBlock.m_WaveformData.m_iMinData[i] > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iMinData[i] = (uint)fOldH; }
-                if (((float)oVideoFileBlock.m_WaveformData.m_iMaxData[i]) > fOldH)
+                if (oVideoFileBlock.m_WaveformData.m_iMaxData[i] > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iMaxData[i] = (uint)fOldH; }
                 if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
                     // Y grows downward. A larger scaled value lifts the point above the bottom
                     // line m_iWaveFormEndY, and the +1 moves it one pixel down.
-                    fMinPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iMinData[i]]) * m_fYScale) + 1;
-                    fMaxPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iMaxData[i]]) * m_fYScale) + 1;
+                    fMinPos = fYFactorPos - (m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iMinData[i]] * m_fYScale) + 1;
+                    fMaxPos = fYFactorPos - (m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iMaxData[i]] * m_fYScale) + 1;
                 }
                 else
                 {
                     // In the 0-110% branch the scaled height is truncated to a whole pixel before
                     // subtraction. The 0-100% branch keeps the fraction.
-                    fMinPos = fYFactorPos - ((float)((uint)(((float)m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iMinData[i]]) * m_fYScale))) + 1;
-                    fMaxPos = fYFactorPos - ((float)((uint)(((float)m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iMaxData[i]]) * m_fYScale))) + 1;
+                    fMinPos = fYFactorPos - (uint)(m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iMinData[i]] * m_fYScale) + 1;
+                    fMaxPos = fYFactorPos - (uint)(m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iMaxData[i]] * m_fYScale) + 1;
                 }
                 fXPos = ((float)(i * fNewW));
 
@@ -115,14 +115,14 @@ namespace GageViewMovie
 
         public int GetTotalTimeFrame(int iCurRec)
         {
-            cVideoFileBlock videoFileBlock = (cVideoFileBlock)Global.gageMovieFile.m_MovieFileInfo.m_VideoBlockList[(int)iCurRec];
+            cVideoFileBlock videoFileBlock = (cVideoFileBlock)Global.gageMovieFile.m_MovieFileInfo.m_VideoBlockList[iCurRec];
             m_iTotalTimeFrame = videoFileBlock.m_WaveformData.m_iTimeInMillisec;
             return (m_iTotalTimeFrame);
         }
 
         public bool GetFlag(int iCurRec)
         {
-            cVideoFileBlock videoFileBlock = (cVideoFileBlock)Global.gageMovieFile.m_MovieFileInfo.m_VideoBlockList[(int)iCurRec];
+            cVideoFileBlock videoFileBlock = (cVideoFileBlock)Global.gageMovieFile.m_MovieFileInfo.m_VideoBlockList[iCurRec];
             return (videoFileBlock.m_bFlag);
         }
 
@@ -140,7 +140,7 @@ namespace GageViewMovie
             float fNewH = m_iGridHeight / fOldH;
 
             int iCount = m_setupdata.m_iWaveformWidth;
-            float fNewW = (float)m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth;
+            float fNewW = m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth;
             float fMinPos = 0;
             float fMaxPos = 0;
             float fXPos = 0;
@@ -149,23 +149,23 @@ namespace GageViewMovie
             fMaxPosList = new float[iCount];
             fXPosList = new float[iCount];
 
-            float fYFactorPos = (float)m_iWaveFormEndY;
+            float fYFactorPos = m_iWaveFormEndY;
 
             for (int i = 0; i < iCount; i++)
             {
-                if (((float)oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i]) > fOldH)
+                if (oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i] > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i] = (uint)fOldH; }
-                if (((float)oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]) > fOldH)
+                if (oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i] > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i] = (uint)fOldH; }
                 if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
-                    fMinPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i]]) * m_fYScale) + 1;
-                    fMaxPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]]) * m_fYScale) + 1;
+                    fMinPos = fYFactorPos - (m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i]] * m_fYScale) + 1;
+                    fMaxPos = fYFactorPos - (m_rtScaleData.scale_s0_100p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]] * m_fYScale) + 1;
                 }
                 else
                 {
-                    fMinPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i]])*m_fYScale) + 1;
-                    fMaxPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]])*m_fYScale) + 1;
+                    fMinPos = fYFactorPos - (m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMinData[i]]*m_fYScale) + 1;
+                    fMaxPos = fYFactorPos - (m_rtScaleData.scale_s0_110p_rf[oVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]]*m_fYScale) + 1;
                 }
 
                 fXPos = ((float)(i * fNewW));
@@ -219,33 +219,33 @@ namespace GageViewMovie
             Global.gageMovieFile.m_MovieFileInfo.m_iTimeFrame = GetTotalTimeFrame(iCurRec);
             Global.gageMovieFile.m_MovieFileInfo.m_bFlag = GetFlag(iCurRec);
             float fOldH = 255.0f;
-            float fNewH = ((float)m_iGridHeight / fOldH);
+            float fNewH = (m_iGridHeight / fOldH);
 
             int iCount = m_setupdata.m_iWaveformWidth;
-            float fNewW = (float)((float)m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth);
+            float fNewW = (float)(m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth);
 
             float fMinPos = 0;
             float fMaxPos = 0;
             float fXPos = 0;
-            float fPosValue1 = (float)oVideoFileBlock.m_WaveformData.m_iMaxData[0];
+            float fPosValue1 = oVideoFileBlock.m_WaveformData.m_iMaxData[0];
             float fPosValue2 = fPosValue1;
 
             fMinPosList = new float[iCount];
             fMaxPosList = new float[iCount];
             fXPosList = new float[iCount];
 
-            float fYFactorPos = (float)m_iWaveFormEndY;
+            float fYFactorPos = m_iWaveFormEndY;
 
             for (int i = 0; i < iCount; i++)
             {
-                if (((float)oVideoFileBlock.m_WaveformData.m_iMaxData[i]) > fOldH)
+                if (oVideoFileBlock.m_WaveformData.m_iMaxData[i] > fOldH)
                 { oVideoFileBlock.m_WaveformData.m_iMaxData[i] = (uint)fOldH; }
 
                 // fPosValue2 keeps the previous sample and fPosValue1 takes the next one, clamped
                 // like the current one; the last column repeats the last sample. The branch below
                 // orders the two raw values before they are scaled.
                 fPosValue2 = fPosValue1;
-                fPosValue1 = Math.Min((float)oVideoFileBlock.m_WaveformData.m_iMaxData[Math.Min(i + 1, oVideoFileBlock.m_WaveformData.m_iMaxData.Length - 1)], fOldH);
+                fPosValue1 = Math.Min(oVideoFileBlock.m_WaveformData.m_iMaxData[Math.Min(i + 1, oVideoFileBlock.m_WaveformData.m_iMaxData.Length - 1)], fOldH);
 
                 if (fPosValue1 == fPosValue2)
                 {
@@ -270,17 +270,17 @@ namespace GageViewMovie
                 }
                 if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
-                    fMinPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMinPos]) * m_fYScale) + 1;
-                    fMaxPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMaxPos]) * m_fYScale) + 1;
+                    fMinPos = fYFactorPos - (m_rtScaleData.scale_s0_100p_rectify[(int)fMinPos] * m_fYScale) + 1;
+                    fMaxPos = fYFactorPos - (m_rtScaleData.scale_s0_100p_rectify[(int)fMaxPos] * m_fYScale) + 1;
                     // Records the screen Y of raw value 0, the trace baseline, for later use
                     // through the shared movie info.
-                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(fYFactorPos - (((float)m_rtScaleData.scale_s0_100p_rectify[0]) * m_fYScale));
+                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(fYFactorPos - (m_rtScaleData.scale_s0_100p_rectify[0] * m_fYScale));
                 }
                 else
                 {
-                    fMinPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_110p_rectify[(int)fMinPos]) * m_fYScale) + 1;
-                    fMaxPos = fYFactorPos - (((float)m_rtScaleData.scale_s0_110p_rectify[(int)fMaxPos]) * m_fYScale) + 1;
-                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(fYFactorPos - (((float)m_rtScaleData.scale_s0_110p_rectify[0]) * m_fYScale));
+                    fMinPos = fYFactorPos - (m_rtScaleData.scale_s0_110p_rectify[(int)fMinPos] * m_fYScale) + 1;
+                    fMaxPos = fYFactorPos - (m_rtScaleData.scale_s0_110p_rectify[(int)fMaxPos] * m_fYScale) + 1;
+                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(fYFactorPos - (m_rtScaleData.scale_s0_110p_rectify[0] * m_fYScale));
                 }
 
                 // A result at or above the top edge (Y <= 0) collapses the column to a flat
@@ -321,12 +321,12 @@ namespace GageViewMovie
             float fNewH = m_iGridHeight / fOldH;
 
             int iCount = m_setupdata.m_iWaveformWidth;
-            float fNewW = (float)m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth;
+            float fNewW = m_iGridWidth / (float)m_setupdata.m_iWaveformGridWidth;
 
             float fMinPos = 0;
             float fMaxPos = 0;
             float fXPos = 0;
-            float fPosValue1 = (float)m_curVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[0];
+            float fPosValue1 = m_curVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[0];
             float fPosValue2 = fPosValue1;
 
             fMinPosList = new float[iCount];
@@ -339,12 +339,12 @@ namespace GageViewMovie
 
             for (int i = 0; i < iCount; i++)
             {
-                if (((float)m_curVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i]) > fOldH)
+                if (m_curVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i] > fOldH)
 
                 { m_curVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i] = (uint)fOldH; }
 
                 fPosValue2 = fPosValue1;
-                fPosValue1 = (float)m_curVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i];
+                fPosValue1 = m_curVideoFileBlock.m_WaveformData.m_iPeakmemMaxData[i];
 
                 if (fPosValue1 == fPosValue2)
                 {
@@ -367,15 +367,15 @@ namespace GageViewMovie
                 }
                 if (m_setupdata.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct)
                 {
-                    fMinPos = (iLineYPos - ((uint)(((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMinPos]) * m_fYScale))) + 1;
-                    fMaxPos = (iLineYPos - ((uint)(((float)m_rtScaleData.scale_s0_100p_rectify[(int)fMaxPos]) * m_fYScale))) + 1;
-                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(iLineYPos - (((float)m_rtScaleData.scale_s0_100p_rectify[0]) * m_fYScale));
+                    fMinPos = (iLineYPos - ((uint)(m_rtScaleData.scale_s0_100p_rectify[(int)fMinPos] * m_fYScale))) + 1;
+                    fMaxPos = (iLineYPos - ((uint)(m_rtScaleData.scale_s0_100p_rectify[(int)fMaxPos] * m_fYScale))) + 1;
+                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(iLineYPos - (m_rtScaleData.scale_s0_100p_rectify[0] * m_fYScale));
                 }
                 else
                 {
-                    fMinPos = (iLineYPos - ((uint)(((float)m_rtScaleData.scale_s0_110p_rectify[(int)fMinPos]) * m_fYScale))) + 1;
-                    fMaxPos = (iLineYPos - ((uint)(((float)m_rtScaleData.scale_s0_110p_rectify[(int)fMaxPos]) * m_fYScale))) + 1;
-                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(iLineYPos - (((float)m_rtScaleData.scale_s0_110p_rectify[0]) * m_fYScale));
+                    fMinPos = (iLineYPos - ((uint)(m_rtScaleData.scale_s0_110p_rectify[(int)fMinPos] * m_fYScale))) + 1;
+                    fMaxPos = (iLineYPos - ((uint)(m_rtScaleData.scale_s0_110p_rectify[(int)fMaxPos] * m_fYScale))) + 1;
+                    Global.gageMovieFile.m_MovieFileInfo.m_iYStartPosOnAxis = (int)(iLineYPos - (m_rtScaleData.scale_s0_110p_rectify[0] * m_fYScale));
                 }
 
                 if (fMaxPos <= 0 || fMinPos <= 0)
@@ -461,7 +461,7 @@ namespace GageViewMovie
         {
             // Scales by the ratio of the target size to the current size. For example, 800 to 400
             // gives a factor of 0.5.
-            return BitmapFrame.Create(new TransformedBitmap(bOldBitmapFrame, new ScaleTransform((double)nWidth / bOldBitmapFrame.Width, (double)nHeight / bOldBitmapFrame.Height)));
+            return BitmapFrame.Create(new TransformedBitmap(bOldBitmapFrame, new ScaleTransform(nWidth / bOldBitmapFrame.Width, nHeight / bOldBitmapFrame.Height)));
         }
 
         /// <summary>

@@ -40,8 +40,8 @@ namespace GageViewMovie
         // Initialize progress bar values. iMax is the nuber of copies that must be done.
 	            public void SetupProcessBar(int iMax)
 	        {
-	            importProgressBar.Minimum = (double)0;
-	            importProgressBar.Maximum = (double)iMax;
+	            importProgressBar.Minimum = 0;
+	            importProgressBar.Maximum = iMax;
 
 	            // Create a new instance of the UpdateProgressBarDelegate delegate.
 	            m_updatePbDelegate = new UpdateProgressBarDelegate(importProgressBar.SetValue);

@@ -100,7 +100,7 @@ namespace GageViewMovie
         /// </summary>
         private uint ConvertXPosition(float fValue)
         {
-            float num = ((float)this.m_setupData.m_iWaveformGridWidth) / ((float)(this.m_setupData.m_fRange_us * 1.1));
+            float num = this.m_setupData.m_iWaveformGridWidth / ((float)(this.m_setupData.m_fRange_us * 1.1));
             float num2 = (fValue - this.m_setupData.m_fDelay_us) * num;
             if (num2 >= 0f)
             {

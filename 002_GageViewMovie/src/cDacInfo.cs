@@ -126,7 +126,7 @@ namespace GageViewMovie
                 {
                     fY1 = (float)(20 * Math.Log10(m_fYPosition[Counter]));
                     fSlope = ((float)(20 * Math.Log10(m_fYPosition[Counter + 1])) - fY1) /
-                    (float)(m_iXPosition[Counter + 1] - m_iXPosition[Counter]);
+                    (m_iXPosition[Counter + 1] - m_iXPosition[Counter]);
                     TestY = fY1;
                     NewY = (float)(Math.Pow(10, (TestY * ((float)(.05)))));
                     arNewCurveData[m_iXPosition[Counter]] = NewY;
@@ -217,7 +217,7 @@ namespace GageViewMovie
                 {
                     float diffrence = (m_fYPosition[Counter + 1] -
                         m_fYPosition[Counter]) /
-                        (float)(m_iXPosition[Counter + 1] -
+                        (m_iXPosition[Counter + 1] -
                         m_iXPosition[Counter]);
                     float newvalue = m_fYPosition[Counter];
                     arNewCurveData[m_iXPosition[Counter]] = newvalue;
@@ -334,7 +334,7 @@ namespace GageViewMovie
                         {
                             arNewCurveData[Counter] = fY1 * fMult;
                             if (sw != null)
-                                sw.WriteLine("i=" + Counter + " Ov=" + CurveData[Counter] + " FV=" + arNewCurveData[Counter] + " Rv=" + (float)fEpochY);
+                                sw.WriteLine("i=" + Counter + " Ov=" + CurveData[Counter] + " FV=" + arNewCurveData[Counter] + " Rv=" + fEpochY);
                         }
                     }
                     else
@@ -381,11 +381,11 @@ namespace GageViewMovie
             try
             {
                 double toRaise = dbValue / (double)20;
-                float db = (float)Math.Pow((double)10, toRaise);
+                float db = (float)Math.Pow(10, toRaise);
 
                 for (int Counter = 0; Counter < curvedata.Length; ++Counter)
                 {
-                    newCurvedata[Counter] = (float)(db * curvedata[Counter]);
+                    newCurvedata[Counter] = db * curvedata[Counter];
                     if(newCurvedata[Counter] != 0)
                         newCurvedata[Counter] += 2;
                 }
@@ -549,7 +549,7 @@ namespace GageViewMovie
                     }
                     else if (testTime < rangeStart)
                     {
-                        m_fAdjustArTime[Counter] = (float)rangeStart;
+                        m_fAdjustArTime[Counter] = rangeStart;
                         if (Counter + 1 < depthCount)
                         {
                             dSlope = (float)(((float)ATvgTbl.m_arDepth[Counter + 1] -
@@ -558,13 +558,13 @@ namespace GageViewMovie
                                 (float)ATvgTbl.m_arTime[Counter]));
                             distFromHead = (float)((float)ATvgTbl.m_arTime[Counter + 1] -
                                 (float)rangeStart);
-                            m_fAdjustDepth[Counter] = (float)(((float)ATvgTbl.m_arDepth[Counter + 1]) -
+                            m_fAdjustDepth[Counter] = (((float)ATvgTbl.m_arDepth[Counter + 1]) -
                                 (float)(distFromHead * dSlope));
                         }
                     }
                     else if (testTime > rangeEnd)
                     {
-                        m_fAdjustArTime[Counter] = (float)rangeEnd;
+                        m_fAdjustArTime[Counter] = rangeEnd;
                         if (Counter == 0)
                         {
                             // The first record is past the window end, so the slope comes from
@@ -575,7 +575,7 @@ namespace GageViewMovie
                                 (float)ATvgTbl.m_arTime[Counter]));
                             distFromHead = (float)((float)rangeEnd -
                                 (float)ATvgTbl.m_arTime[Counter]);
-                            m_fAdjustDepth[Counter] = (float)(((float)ATvgTbl.m_arDepth[Counter]) +
+                            m_fAdjustDepth[Counter] = (((float)ATvgTbl.m_arDepth[Counter]) +
                                 (float)(distFromHead * dSlope));
                         }
                         else
@@ -586,7 +586,7 @@ namespace GageViewMovie
                                 (float)ATvgTbl.m_arTime[Counter - 1]));
                             distFromHead = (float)((float)rangeEnd -
                                 (float)ATvgTbl.m_arTime[Counter - 1]);
-                            m_fAdjustDepth[Counter] = (float)(((float)ATvgTbl.m_arDepth[Counter - 1]) +
+                            m_fAdjustDepth[Counter] = (((float)ATvgTbl.m_arDepth[Counter - 1]) +
                                 (float)(distFromHead * dSlope));
                        }
                         finished = true;
@@ -637,7 +637,7 @@ namespace GageViewMovie
                 {
                     float diffrence = ((float)(1 * m_fYPosition[Counter + 1]) -
                         (float)(1 * m_fYPosition[Counter])) /
-                        (float)((1 * m_iXPosition[Counter + 1]) -
+                        ((1 * m_iXPosition[Counter + 1]) -
                         (1 * m_iXPosition[Counter]));
                     float newvalue = m_fYPosition[Counter];
                     arNewCurveData[m_iXPosition[Counter]] = (int)Math.Round(newvalue);
@@ -670,7 +670,7 @@ namespace GageViewMovie
             try
             {
                 double toRaise = dbValue / (double)20;
-                double db = Math.Pow((double)10, toRaise);
+                double db = Math.Pow(10, toRaise);
 
                 for (int Counter = 0; Counter < m_iNumberWavePoints; ++Counter)
                 {
@@ -825,7 +825,7 @@ namespace GageViewMovie
                     case SWITCH.OFF:
                         // Depth is a percentage of screen height. For example, 50 on a scale of
                         // 200 gives 100.
-                        float converter = (float)m_fAdjustDepth[Counter] / (float)100;
+                        float converter = m_fAdjustDepth[Counter] / 100;
                         m_fYPosition[Counter] = m_fScreenScale * converter;
                         break;
                     case SWITCH.ON:
@@ -833,9 +833,9 @@ namespace GageViewMovie
                             if (m_eDacType == DAC_TYPE.DAC_TVGTABLE)
                                 m_fYPosition[Counter] = m_fGateBegY - 1;
                             else if (m_eDacType == DAC_TYPE.DAC_2080)
-                                m_fYPosition[Counter] = m_fScreenScale * ((float)m_fAdjustDepth[Counter] / (float)100);
+                                m_fYPosition[Counter] = m_fScreenScale * (m_fAdjustDepth[Counter] / 100);
                             else
-                                m_fYPosition[Counter] = m_fScreenScale * (((float)m_fAdjustDepth[0]) / (float)100);
+                                m_fYPosition[Counter] = m_fScreenScale * (m_fAdjustDepth[0] / 100);
 
                         }
                         break;
@@ -878,7 +878,7 @@ namespace GageViewMovie
                 if (m_swCurveConnectToZero == SWITCH.OFF)
                     m_nAdtStart[Counter] = (m_iXPosition[0] < 0) ? 0 : m_iXPosition[0];
                 else
-                    m_nAdtStart[Counter] = (float)0;
+                    m_nAdtStart[Counter] = 0;
             }
         }
         internal void SetStartPoints()
@@ -1056,7 +1056,7 @@ namespace GageViewMovie
                         for (int Counter = 0; Counter < 6; ++Counter)
                         {
                             int hashIndex = Counter + 1;
-                            m_htDbIndexValues.Add(hashIndex, (float)m_fCustomCurveDb[Counter]);
+                            m_htDbIndexValues.Add(hashIndex, m_fCustomCurveDb[Counter]);
                         }
                     }
                     break;

@@ -270,7 +270,7 @@ namespace GageViewMovie
             if (m_setupData.m_swRefGain == SWITCH.ON)
             {
                 // In reference gain mode the reading shows "gain+ref" instead of the gain alone.
-                SetRefGainValue(0, m_curVideoFileBlock.m_ResultsData.m_fGain, (float)m_setupData.m_fRefGain, "Ref", "dB", 1);
+                SetRefGainValue(0, m_curVideoFileBlock.m_ResultsData.m_fGain, m_setupData.m_fRefGain, "Ref", "dB", 1);
             }//end of ref gain dB switch on
             else
             {

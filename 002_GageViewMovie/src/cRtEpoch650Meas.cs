@@ -217,7 +217,7 @@ namespace GageViewMovie
                 SetMeasValue(0, m_curVideoFileBlock.m_ResultsData.m_fGain, "Gain", "dB", 1);
             }
 
-            float fRange = PanHelper.ConvertValueToNewUnit((EUnitType)(m_setupData.m_eUnitType), m_setupData.m_fRange_us, m_setupData.m_fMultiFactor_us2thick);
+            float fRange = PanHelper.ConvertValueToNewUnit(m_setupData.m_eUnitType, m_setupData.m_fRange_us, m_setupData.m_fMultiFactor_us2thick);
             // Millimetre readings show two decimals and other units three.
             if (m_setupData.m_eUnitType == EUnitType.UNIT_Millimeter)
             {
@@ -228,7 +228,7 @@ namespace GageViewMovie
                 SetMeasValue(1, fRange, "Range", "", 3);
             }
 
-            float fDelay = PanHelper.ConvertValueToNewUnit((EUnitType)(m_setupData.m_eUnitType), m_setupData.m_fDelay_us, m_setupData.m_fMultiFactor_us2thick);
+            float fDelay = PanHelper.ConvertValueToNewUnit(m_setupData.m_eUnitType, m_setupData.m_fDelay_us, m_setupData.m_fMultiFactor_us2thick);
             if (m_setupData.m_eUnitType == EUnitType.UNIT_Millimeter)
             {
                 SetMeasValue(2, fDelay, "Delay", "", 2);
@@ -272,7 +272,7 @@ namespace GageViewMovie
             }
 				
 
-            float fG1Start = PanHelper.ConvertValueToNewUnit((EUnitType)(m_setupData.m_eUnitType), m_curVideoFileBlock.m_ResultsData.m_Gate1Data.m_fStart_us, m_setupData.m_fMultiFactor_us2thick);
+            float fG1Start = PanHelper.ConvertValueToNewUnit(m_setupData.m_eUnitType, m_curVideoFileBlock.m_ResultsData.m_Gate1Data.m_fStart_us, m_setupData.m_fMultiFactor_us2thick);
             if (m_setupData.m_eUnitType == EUnitType.UNIT_Millimeter)
             {
                 SetMeasValue(6, fG1Start, "G1Start", "", 2);
@@ -282,7 +282,7 @@ namespace GageViewMovie
                 SetMeasValue(6, fG1Start, "G1Start", "", 3);
             }
 
-            float fG1Width = PanHelper.ConvertValueToNewUnit((EUnitType)(m_setupData.m_eUnitType), m_curVideoFileBlock.m_ResultsData.m_Gate1Data.m_fWidth_us, m_setupData.m_fMultiFactor_us2thick);
+            float fG1Width = PanHelper.ConvertValueToNewUnit(m_setupData.m_eUnitType, m_curVideoFileBlock.m_ResultsData.m_Gate1Data.m_fWidth_us, m_setupData.m_fMultiFactor_us2thick);
             if (m_setupData.m_eUnitType == EUnitType.UNIT_Millimeter)
             {
                 SetMeasValue(7, fG1Width, "G1Width", "", 2);

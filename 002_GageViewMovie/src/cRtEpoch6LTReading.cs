@@ -163,7 +163,7 @@ namespace GageViewMovie
                             , bool bFirstLabel
                             , double dYOffSet)
         {
-            double dReadingTopPos = (double)5 + dYOffSet;
+            double dReadingTopPos = 5 + dYOffSet;
 
             Label newLabel = new Label();
             ImageBrush newLabelBrush = new ImageBrush();
@@ -230,7 +230,7 @@ namespace GageViewMovie
                             , double dYOffSet)
         {
             // All panel elements add a top margin of 5 to the given offset.
-            double dReadingTopPos = (double)5 + dYOffSet;
+            double dReadingTopPos = 5 + dYOffSet;
 
             Label newLabel = new Label();
             newLabel.HorizontalContentAlignment = HorizontalAlignment.Right;
@@ -523,7 +523,7 @@ namespace GageViewMovie
                             , double dYOffSet
                             )
         {
-            double dReadingTopPos = (double)5 + dYOffSet;
+            double dReadingTopPos = 5 + dYOffSet;
 
             Label newLabel = new Label();
             ImageBrush newLabelBrush = new ImageBrush();
@@ -552,11 +552,11 @@ namespace GageViewMovie
             string strOptFilename;
 
             strOptFilename = "icon_alarm_1_c.bmp";
-            m_Alarm1Icon = CreateMeasIcon(strOptFilename, 19, 19, 94, false, false, (double)1);
+            m_Alarm1Icon = CreateMeasIcon(strOptFilename, 19, 19, 94, false, false, 1);
             m_measCanvas.Children.Add(m_Alarm1Icon);
 
             strOptFilename = "icon_alarm_2_c.bmp";
-            m_Alarm2Icon = CreateMeasIcon(strOptFilename, 19, 19, 122, false, false, (double)1);
+            m_Alarm2Icon = CreateMeasIcon(strOptFilename, 19, 19, 122, false, false, 1);
             m_measCanvas.Children.Add(m_Alarm2Icon);
         }
 
@@ -605,11 +605,11 @@ namespace GageViewMovie
             string strOptFilename;
 
             strOptFilename = "icon_gate_leg_1_c.bmp";
-            m_Leg1Icon = CreateMeasIcon(strOptFilename, 19, 19, 38, false, false, (double)1);
+            m_Leg1Icon = CreateMeasIcon(strOptFilename, 19, 19, 38, false, false, 1);
             m_measCanvas.Children.Add(m_Leg1Icon);
 
             strOptFilename = "icon_gate_leg_2_c.bmp";
-            m_Leg2Icon = CreateMeasIcon(strOptFilename, 19, 19, 66, false, false, (double)1);
+            m_Leg2Icon = CreateMeasIcon(strOptFilename, 19, 19, 66, false, false, 1);
             m_measCanvas.Children.Add(m_Leg2Icon);
         }
 
@@ -682,7 +682,7 @@ namespace GageViewMovie
             string strOptFilename;
 
             strOptFilename = "icon_xl_units_in_c.bmp";
-            m_UnitIcon = CreateMeasIcon(strOptFilename, 23, 40, m_iXPos, false, false, (double)21);
+            m_UnitIcon = CreateMeasIcon(strOptFilename, 23, 40, m_iXPos, false, false, 21);
 
             m_measCanvas.Children.Add(m_UnitIcon);
         }
@@ -713,7 +713,7 @@ namespace GageViewMovie
         {
             // Sizing area units
             m_iXPos += 28;
-            m_G1ModeIcon = CreateMeasIcon("icon_gate1_edge_c.bmp", 23, 80, m_iXPos, false, false, (double)-4);
+            m_G1ModeIcon = CreateMeasIcon("icon_gate1_edge_c.bmp", 23, 80, m_iXPos, false, false, -4);
             m_measCanvas.Children.Add(m_G1ModeIcon);
         }
 
@@ -771,7 +771,7 @@ namespace GageViewMovie
         {
             // Sizing area units
             m_iXPos += 28;
-            m_G2ModeIcon = CreateMeasIcon("icon_gate2_edge_c.bmp", 23, 80, m_iXPos, false, false, (double)-4);
+            m_G2ModeIcon = CreateMeasIcon("icon_gate2_edge_c.bmp", 23, 80, m_iXPos, false, false, -4);
             m_measCanvas.Children.Add(m_G2ModeIcon);
         }
 
@@ -823,7 +823,7 @@ namespace GageViewMovie
         void SetUpTrackIcon()
         {
             // Sizing area units
-            m_EchoToEchoIcon = CreateMeasIcon("icon_echoToEcho_bw_6LT.bmp", 19, 19, 290, false, false, (double)1);
+            m_EchoToEchoIcon = CreateMeasIcon("icon_echoToEcho_bw_6LT.bmp", 19, 19, 290, false, false, 1);
             m_measCanvas.Children.Add(m_EchoToEchoIcon);
         }
 
@@ -898,7 +898,7 @@ namespace GageViewMovie
 
         void SetupOptionIcon()
         {
-            m_optionIcon = CreateMeasIcon("icon_dac_opt_bw.bmp", 19, 19, 178, false, false, (double)1);
+            m_optionIcon = CreateMeasIcon("icon_dac_opt_bw.bmp", 19, 19, 178, false, false, 1);
             m_measCanvas.Children.Add(m_optionIcon);
         }
 
@@ -987,7 +987,7 @@ namespace GageViewMovie
 
         void SetUpZoomIcon()
         {
-            m_zoomIcon = CreateMeasIcon("icon_zoom_bw.bmp", 14, 14, 262, false, false, (double)3);
+            m_zoomIcon = CreateMeasIcon("icon_zoom_bw.bmp", 14, 14, 262, false, false, 3);
             m_measCanvas.Children.Add(m_zoomIcon);
         }
 
@@ -1018,7 +1018,7 @@ namespace GageViewMovie
 
         void SetUpPeakMemoryIcon()
         {
-            m_peakMemoryIcon = CreateMeasIcon("icon_peakmem_bw_6LT.bmp", 16, 16, 234, false, false, (double)2);
+            m_peakMemoryIcon = CreateMeasIcon("icon_peakmem_bw_6LT.bmp", 16, 16, 234, false, false, 2);
             m_measCanvas.Children.Add(m_peakMemoryIcon);
         }
 
@@ -1059,7 +1059,7 @@ namespace GageViewMovie
 
         void SetUpCscOptIcon()
         {
-            m_cscOptIcon = CreateMeasIcon("icon_csc_opt_bw.bmp", 19, 19, 206, false, false, (double)1);
+            m_cscOptIcon = CreateMeasIcon("icon_csc_opt_bw.bmp", 19, 19, 206, false, false, 1);
             m_measCanvas.Children.Add(m_cscOptIcon);
         }
 
@@ -1089,7 +1089,7 @@ namespace GageViewMovie
         //  Create Label
         Label CreateLabel(string strLabel, int iWidth, int iHeight, double dXPos, double dYPos)
         {
-            double dLabelTopPos = (double)5 + dYPos;
+            double dLabelTopPos = 5 + dYPos;
 
             SolidColorBrush fbBrush = new SolidColorBrush();
             fbBrush.Color = Colors.Black;
@@ -1119,7 +1119,7 @@ namespace GageViewMovie
         //  Create Field
         Label CreateField(string strField, int iWidth, int iHeight, double dXPos, double dYPos)
         {
-            double dLabelTopPos = (double)5 + dYPos;
+            double dLabelTopPos = 5 + dYPos;
 
             Label newLabel = new Label()
             {

@@ -341,7 +341,7 @@ namespace GageViewMovie
                 {
                     // A gate that starts beyond the trace is reduced to a 5-pixel stub 10 pixels
                     // inside the right edge so it stays visible.
-                    this.m_gateData.m_iXPos = (int)this.m_ixWave - 10;
+                    this.m_gateData.m_iXPos = this.m_ixWave - 10;
                     this.m_gateData.m_iWidth = 5;
                 }
                 else
@@ -350,11 +350,11 @@ namespace GageViewMovie
                     {
                         // The width is stretched past the trace end, by 69 pixels on DEVICE_6LT
                         // and 26 on others, so the gate reaches the right edge of the grid.
-                        m_gateData.m_iWidth = (int)m_ixWave - m_gateData.m_iXPos + 40 + 29;
+                        m_gateData.m_iWidth = m_ixWave - m_gateData.m_iXPos + 40 + 29;
                     }
                     else
                     {
-                        m_gateData.m_iWidth = (int)m_ixWave - m_gateData.m_iXPos + 26;
+                        m_gateData.m_iWidth = m_ixWave - m_gateData.m_iXPos + 26;
                     }
 
                 }
@@ -483,9 +483,9 @@ namespace GageViewMovie
             float fYvalue = 0;
             float fPoint = 0;
 
-            // This adds 10 or 12 pixels of Y offset depending on whether the Y-axis scale type is
-            // its first value or not.
-            float dyy = (int)m_setupData.m_eYAxisScaleType == 0 ? 10 : 12;
+            // This adds 10 or 12 pixels of Y offset depending on whether the Y-axis scale is 100 %
+            // or not.
+            float dyy = m_setupData.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct ? 10 : 12;
 
             if (bDrawAtBottom)
             {
@@ -605,7 +605,7 @@ namespace GageViewMovie
         /// </summary>
         private int GetAdjustSouthpathDueToIfGate()
         {
-            int iSouthPath = (int)m_gateData.m_iSoundpath;
+            int iSouthPath = m_gateData.m_iSoundpath;
             if (m_gateData.m_eGateNumber == EGateNumber.IFGATE)
                 return iSouthPath;
             if (m_gateIfData == null)
@@ -631,7 +631,7 @@ namespace GageViewMovie
                 iSouthPath = (fVal >= 0) ? (int)fVal : 0;
 
                 if (iSouthPath < m_gateData.m_iXPos)
-                    iSouthPath = (int)m_gateData.m_iXPos;
+                    iSouthPath = m_gateData.m_iXPos;
 
 
             }
@@ -655,13 +655,13 @@ namespace GageViewMovie
                 iSouthPath = (fVal >= 0) ? (int)fVal : 0;
 
                 if (iSouthPath < m_gateData.m_iXPos)
-                    iSouthPath = (int)m_gateData.m_iXPos;
+                    iSouthPath = m_gateData.m_iXPos;
 
             }
             else
             {
                 if (iSouthPath < m_gateData.m_iXPos)
-                    iSouthPath = (int)m_gateData.m_iXPos;
+                    iSouthPath = m_gateData.m_iXPos;
             }
 
             return iSouthPath;
@@ -671,7 +671,7 @@ namespace GageViewMovie
         private void DrawCrossingTriangle(bool bDrawAtBottom, float MaxGateWidth)
         {
             float dx = (m_iScale * m_ixWave) / (float)m_iWaveformWidth;
-            float dy = (int)m_iGridHeight / m_fYMaxPixelHeight;
+            float dy = m_iGridHeight / m_fYMaxPixelHeight;
 
 
             int iSouthPath = GetAdjustSouthpathDueToIfGate();
@@ -747,7 +747,7 @@ namespace GageViewMovie
                 fYvalue = GetPosRfYPos();
             }
 
-            float dyy = (int)m_setupData.m_eYAxisScaleType == 0 ? 10 : 12;
+            float dyy = m_setupData.m_eYAxisScaleType == EYAxisScaleType.Y_AXIS_100_Pct ? 10 : 12;
 
             fYvalue += dyy;
 
@@ -843,7 +843,7 @@ namespace GageViewMovie
 
         private float GetTopYValue()
         {
-            float iTopY = (int)m_iGateBegY+1; 
+            float iTopY = m_iGateBegY+1; 
             return iTopY;
         }
         private float GetYPos()
@@ -1529,13 +1529,13 @@ namespace GageViewMovie
             // cut by the overhang so the right end stays where it was.
             if(m_gateData.m_iXPos < 0)
             {
-                m_gateData.m_iWidth = (int) (m_gateData.m_fWidth_us*m_gateData.m_fPixel) + (int)m_gateData.m_iXPos;
-                fXvalue = (int)m_iLeft;
+                m_gateData.m_iWidth = (int) (m_gateData.m_fWidth_us*m_gateData.m_fPixel) + m_gateData.m_iXPos;
+                fXvalue = m_iLeft;
             }
 
             // If the gate start lies past a known crossing, the drawn X is pulled back to 5 pixels
             // before the sound path, taken to screen X as the gate start is.
-            if (m_gateData.m_iXPos > (int)m_gateData.m_iSoundpath && m_gateData.m_iSoundpath > 0)
+            if (m_gateData.m_iXPos > m_gateData.m_iSoundpath && m_gateData.m_iSoundpath > 0)
             {
                 int diff = (int)fXvalue - (int)(m_iLeft + dx * m_gateData.m_iSoundpath);
                 fXvalue = fXvalue - diff - 5;

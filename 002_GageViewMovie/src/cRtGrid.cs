@@ -544,7 +544,7 @@ namespace GageViewMovie
                 //with the waveform to graph
                 SetBottomGridParam();
 
-                float fHeight = (float)Global.GetGridHeight();
+                float fHeight = Global.GetGridHeight();
                 float fWidth = m_fGridWidth;
                 float fXOffset = 25;  //shift right to match the reading icon right beginning locs
                 float fYPos = m_fWaveformBegY + fHeight;
@@ -607,14 +607,14 @@ namespace GageViewMovie
                             // The per-device divisors and offsets move the leg label left or right
                             // as the delay changes. Example on the EP650: a 10.3 us delay gives 33
                             // - 14 = 19 pixels of left shift.
-                            float fValue = (float)((float)m_setupData.m_fDelay_us / (float)10.3);
+                            float fValue = (float)(m_setupData.m_fDelay_us / (float)10.3);
                             int iOffset = 33 - (int)(14.0 * fValue);
                             DisplayBottomGridLabel(bottomRuler, strLabelName, fMarkerXIncs - iOffset, fYPos);
                             DisplayBottomGridMarker(bottomRuler, fMarkerXIncs - iOffset, fYPos);
                         }
                         else
                         {
-                            float fValue = (float)((float)m_setupData.m_fDelay_us / (float)7.57);
+                            float fValue = (float)(m_setupData.m_fDelay_us / (float)7.57);
                             int iOffset = 75 - (int)(10 * fValue);  //shifting a little bit to left to give a bit more space on the right for leg 2
                             DisplayBottomGridLabel(bottomRuler, strLabelName, fMarkerXIncs - iOffset, fYPos);
                             DisplayBottomGridMarker(bottomRuler, fMarkerXIncs - iOffset, fYPos);
