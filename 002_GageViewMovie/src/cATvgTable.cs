@@ -35,12 +35,12 @@ namespace GageViewMovie
         /// </summary>
         public bool AddPointData(float[] arTime, float[] arDepth, float[] arGain, int iNoOfDactvgPoints)
         {
-            bool flag = true;
+            bool bResult = true;
             try
             {
                 if ((arTime == null) || ((arDepth == null) || (arGain == null)))
                 {
-                    flag = false;
+                    bResult = false;
                 }
                 else if ((arTime.Length == arDepth.Length) && (arTime.Length == arGain.Length))
                 {
@@ -66,7 +66,7 @@ namespace GageViewMovie
             {
                 Global.DisplayError(exception);
             }
-            return flag;
+            return bResult;
         }
 
         /// <summary>

@@ -36,15 +36,15 @@ namespace GageViewMovie
         /// </summary>
         private bool IsInspectMode()
         {
-            bool flag = false;
+            bool bInspectMode = false;
             if ((this.m_setupData != null) && (this.m_optData.m_bd_stApi5ueData != null))
             {
                 if (this.m_optData.m_bd_stApi5ueData.m_fApiK != 0.0)
                 {
-                    flag = true;
+                    bInspectMode = true;
                 }
             }
-            return flag;
+            return bInspectMode;
         }
 
         /// <summary>
@@ -100,11 +100,11 @@ namespace GageViewMovie
         /// </summary>
         private uint ConvertXPosition(float fValue)
         {
-            float num = this.m_setupData.m_iWaveformGridWidth / ((float)(this.m_setupData.m_fRange_us * 1.1));
-            float num2 = (fValue - this.m_setupData.m_fDelay_us) * num;
-            if (num2 >= 0f)
+            float fPixelsPerUs = this.m_setupData.m_iWaveformGridWidth / ((float)(this.m_setupData.m_fRange_us * 1.1));
+            float fXPos = (fValue - this.m_setupData.m_fDelay_us) * fPixelsPerUs;
+            if (fXPos >= 0f)
             {
-                return (uint)num2;
+                return (uint)fXPos;
             }
             return 0;
         }

@@ -66,9 +66,9 @@ namespace GageViewMovie
                 // Untracked: the offset of the start from the delay, times the gate's own pixel
                 // scale. Example: a start of 5 us, a delay of 1 us and 41.5 pixels per microsecond
                 // give 166. This is not clamped, so a start before the delay gives a negative X.
-                float num2 = (this.m_gate1Data.m_fStart_us - this.m_setupData.m_fDelay_us) * this.m_gate1Data.m_fPixel;
+                float fXPixel = (this.m_gate1Data.m_fStart_us - this.m_setupData.m_fDelay_us) * this.m_gate1Data.m_fPixel;
               
-                this.m_gate1Data.m_iXPos = (int)num2;
+                this.m_gate1Data.m_iXPos = (int)fXPixel;
             }
             else if (this.m_gate1Data.m_eTrackType == GATE_TRACK_TYPE.GATE_TRACK_GATEIF)
             {
@@ -119,9 +119,9 @@ namespace GageViewMovie
 
             if ((this.m_gate2Data.m_eTrackType == GATE_TRACK_TYPE.GATE_TRACK_OFF))
             {
-                float num2 =(this.m_gate2Data.m_fStart_us - this.m_setupData.m_fDelay_us) * this.m_gate2Data.m_fPixel;
+                float fXPixel =(this.m_gate2Data.m_fStart_us - this.m_setupData.m_fDelay_us) * this.m_gate2Data.m_fPixel;
                
-                this.m_gate2Data.m_iXPos = (int)num2;
+                this.m_gate2Data.m_iXPos = (int)fXPixel;
                 return;
             }
 
@@ -129,44 +129,44 @@ namespace GageViewMovie
             {
                 case GATE_TRACK_TYPE.GATE_TRACK_GATE1:
                     {
-                        float num = gate1Start;
+                        float fRefPos = gate1Start;
                         
                         if (gate1SoundPath > 0.0)
                         {
-                            num = gate1SoundPath;
+                            fRefPos = gate1SoundPath;
                         }
                         // Gate 2 follows gate 1: its start is added to gate 1's crossing, or to
                         // gate 1's start when there is no crossing.
-                        float num3 = this.m_gate2Data.m_fStart_us + num;
+                        float fStart = this.m_gate2Data.m_fStart_us + fRefPos;
                         
                         // This uses gate 1's pixel scale. Both are set from GetGatePixel, so they
                         // are the same value.
-                        SetStartPos(num3,this.m_setupData.m_fDelay_us, this.m_gate1Data.m_fPixel, this.m_gate2Data);
+                        SetStartPos(fStart,this.m_setupData.m_fDelay_us, this.m_gate1Data.m_fPixel, this.m_gate2Data);
                         break;
                     }
                 case GATE_TRACK_TYPE.GATE_TRACK_GATEIF:
                     {
-                        float num = gateIfStart;
+                        float fRefPos = gateIfStart;
 
                         if (gateIfSoundPath > 0.0)
                         {
-                            num = gateIfSoundPath;
+                            fRefPos = gateIfSoundPath;
                         }
 
                         if (this.m_gateIfData.m_eTrackType == GATE_TRACK_TYPE.GATE_TRACK_GATE1_GATEIFON)
                         {
-                            num = 0;
+                            fRefPos = 0;
                         }
 
                         if (this.m_setupData.m_swGateIfRun == SWITCH.ON)
                         {
-                            num = 0;
+                            fRefPos = 0;
                         }
 
-                        if (num > 0)
+                        if (fRefPos > 0)
                         {
-                            float num2 = this.m_gate2Data.m_fStart_us + num;
-                            SetStartPos(num2, this.m_gate2Data.m_fDelay, this.m_gate2Data.m_fPixel, this.m_gate2Data);
+                            float fStart = this.m_gate2Data.m_fStart_us + fRefPos;
+                            SetStartPos(fStart, this.m_gate2Data.m_fDelay, this.m_gate2Data.m_fPixel, this.m_gate2Data);
                         }
                         break;
                     }
@@ -174,7 +174,7 @@ namespace GageViewMovie
 
                 case GATE_TRACK_TYPE.GATE_TRACK_GATE1_GATEIFON:
                     {
-                        float num = gate1Start;
+                        float fRefPos = gate1Start;
                         float iCutOffLen = gateIfStart;
 
                         // A value of zero counts as a valid IF crossing here, unlike the strict >
@@ -185,28 +185,28 @@ namespace GageViewMovie
                         }
                         if (gate1SoundPath > 0.0)
                         {
-                            num = gate1SoundPath;
+                            fRefPos = gate1SoundPath;
                         }
                         else
                         {
                             // Without a gate 1 crossing, the reference is gate 1's start moved by
                             // the IF position.
-                            num += iCutOffLen;
+                            fRefPos += iCutOffLen;
                         }
 
                         if (this.m_setupData.m_swGateIfRun == SWITCH.ON)
                         {
                             // When the IF run is on, the IF position is taken back out, because
                             // the display is already referenced to the IF gate.
-                            num -= iCutOffLen;
+                            fRefPos -= iCutOffLen;
                         }
 
 
                         // No positive reference leaves m_iXPos unchanged from before.
-                        if (num > 0.0)
+                        if (fRefPos > 0.0)
                         {
-                            float num2 = this.m_gate2Data.m_fStart_us + num;
-                            SetStartPos(num2, this.m_gate2Data.m_fDelay, this.m_gate2Data.m_fPixel, this.m_gate2Data);
+                            float fStart = this.m_gate2Data.m_fStart_us + fRefPos;
+                            SetStartPos(fStart, this.m_gate2Data.m_fDelay, this.m_gate2Data.m_fPixel, this.m_gate2Data);
                         }
                         break;
                     }
