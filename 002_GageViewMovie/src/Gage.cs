@@ -28,23 +28,23 @@ namespace GageViewMovie
 
     public static class Constants
     {
-        public const int ALARM1_POS = 0xc6;
-        public const int ALARM2_POS = 0xdd;
-        public const int ALARMIf_POS = 0xf4;
+        public const int ALARM1_POS = 198;
+        public const int ALARM2_POS = 221;
+        public const int ALARMIf_POS = 244;
         public const float API5UE_INIT_VALUE = 0f;
-        public const int CSC_POS = 0x122;
+        public const int CSC_POS = 290;
         public const float DEFAULT_MAX_CURVE_VALUE = 180f;
         /// <summary>
         /// Fixed pixel position in the standard display layout; the LT6_ constants hold the
         /// matching values for the second display style, so a layout change usually means editing
         /// both sets.
         /// </summary>
-        public const int Dac_BEG_Y = 0x35;
-        public const int ECHO_TO_ECHO_POS = 0x167;
-        public const int FILENAME_HEIGHT = 0x19;
-        public const int FILENAME_ICON_WIDTH = 0x12;
-        public const int FILENAME_LABEL_WIDTH = 0x4b;
-        public const int FILENAME_WIDTH = 0x101;
+        public const int Dac_BEG_Y = 53;
+        public const int ECHO_TO_ECHO_POS = 359;
+        public const int FILENAME_HEIGHT = 25;
+        public const int FILENAME_ICON_WIDTH = 18;
+        public const int FILENAME_LABEL_WIDTH = 75;
+        public const int FILENAME_WIDTH = 257;
         public const int FILENAME_XPOS = 9;
         public const int FILENAME_YPOS = 0;
         /// <summary>
@@ -60,16 +60,16 @@ namespace GageViewMovie
         /// float, so 110 * f_1_div_110 may differ from 1 in the last bit.
         /// </summary>
         public const float f_1_div_110 = 0.009090909f;
-        public const int G1_MODE_POS = 0x3e;
-        public const int G2_MODE_POS = 0x5c;
-        public const int GATE_BEG_X = 0x17;
-        public const int GATE_BEG_Y = 0x37;
-        public const int GATE_END_X = 0x1e8;
-        public const int GATE_END_Y = 0x169;
-        public const int GIF_MODE_POS = 0x7a;
+        public const int G1_MODE_POS = 62;
+        public const int G2_MODE_POS = 92;
+        public const int GATE_BEG_X = 23;
+        public const int GATE_BEG_Y = 55;
+        public const int GATE_END_X = 488;
+        public const int GATE_END_Y = 361;
+        public const int GIF_MODE_POS = 122;
         public const int GRID_HEIGHT = 310;
-        public const int GRID_RF_HEIGHT = 0x9b;
-        public const int GRID_WIDTH = 0x1d1;
+        public const int GRID_RF_HEIGHT = 155;
+        public const int GRID_WIDTH = 465;
         /// <summary>
         /// With readings taken every 100 ms, 600 ticks make one minute and 10 ticks make one
         /// second; 1500 ticks is therefore 2 minutes 30 seconds.
@@ -83,29 +83,29 @@ namespace GageViewMovie
         public const int INVALID_GRID_LEG = -1;
         public const int K_CACULATIONS = 0;
         public const int L_CACULATIONS = 1;
-        public const int LEG1_POS = 0x98;
-        public const int LEG2_POS = 0xaf;
+        public const int LEG1_POS = 152;
+        public const int LEG2_POS = 175;
         /// <summary>
         /// Same value as READING_BANK_VALUE; both mark a reading slot that shows nothing, and
         /// keeping them equal lets one blank test serve both display styles.
         /// </summary>
         public const float LT6_READING_BANK_VALUE = -9994f;
-        public const int LT6_ALARM1_XPOS = 0x5e;
+        public const int LT6_ALARM1_XPOS = 94;
         public const int LT6_ALARM1_YPOS = 1;
-        public const int LT6_ALARM2_XPOS = 0x7a;
+        public const int LT6_ALARM2_XPOS = 122;
         public const int LT6_ALARM2_YPOS = 1;
         public const int LT6_ALARMIf_YPOS = 1;
-        public const int LT6_CSC_XPOS = 0xce;
+        public const int LT6_CSC_XPOS = 206;
         public const int LT6_CSC_YPOS = 1;
-        public const int LT6_Dac_BEG_Y = 0x35;
-        public const int LT6_ECHO_TO_ECHO_XPOS = 0x122;
+        public const int LT6_Dac_BEG_Y = 53;
+        public const int LT6_ECHO_TO_ECHO_XPOS = 290;
         public const int LT6_ECHO_TO_ECHO_YPOS = 1;
-        public const int LT6_FILENAME_HEIGHT = 0x19;
-        public const int LT6_FILENAME_ICON_WIDTH = 0x12;
-        public const int LT6_FILENAME_LABEL_WIDTH = 0x4b;
+        public const int LT6_FILENAME_HEIGHT = 25;
+        public const int LT6_FILENAME_ICON_WIDTH = 18;
+        public const int LT6_FILENAME_LABEL_WIDTH = 75;
         public const int LT6_FILENAME_WIDTH = 360;
         public const int LT6_FILENAME_XPOS = 12;
-        public const int LT6_FILENAME_YPOS = 0x1a;
+        public const int LT6_FILENAME_YPOS = 26;
         public const int LT6_G1_MODE_YPOS = 1;
         public const int LT6_G2_MODE_YPOS = 1;
         public const int LT6_GATE_BEG_X = 23;
@@ -140,34 +140,34 @@ namespace GageViewMovie
         public const int LT6_OPTION_YPOS = 1;
         public const int LT6_PEAK_XPOS = 234;
         public const int LT6_PEAK_YPOS = 1;
-        public const int LT6_READING_GAIN_HEIGHT = 0x2e;
-        public const int LT6_READING_GAIN_WIDTH = 0x6a;
-        public const int LT6_READING_ICON_HEIGHT = 0x17;
-        public const int LT6_READING_ICON_WIDTH = 0x17;
-        public const int LT6_READING_MEAS_HEIGHT = 0x2a;
-        public const int LT6_READING_MEAS_WIDTH = 0x57;
+        public const int LT6_READING_GAIN_HEIGHT = 46;
+        public const int LT6_READING_GAIN_WIDTH = 106;
+        public const int LT6_READING_ICON_HEIGHT = 23;
+        public const int LT6_READING_ICON_WIDTH = 23;
+        public const int LT6_READING_MEAS_HEIGHT = 42;
+        public const int LT6_READING_MEAS_WIDTH = 87;
         public const int LT6_READING_MEAS_X_POS = 10;
-        public const int LT6_READING_MEAS_Y_POS = 0x37;
+        public const int LT6_READING_MEAS_Y_POS = 55;
         public const int LT6_READING_SPACE = 1;
-        public const int LT6_READING1_TYPE_HEIGHT = 0x17;
+        public const int LT6_READING1_TYPE_HEIGHT = 23;
         public const int LT6_READING1_TYPE_WIDTH = 100;
-        public const int LT6_READING2_TYPE_HEIGHT = 0x30;
-        public const int LT6_READING2_TYPE_WIDTH = 0xa5;
+        public const int LT6_READING2_TYPE_HEIGHT = 48;
+        public const int LT6_READING2_TYPE_WIDTH = 165;
         /// <summary>
         /// Reading fields in the LT6 style are laid out from these offsets: x starts at 126, the
         /// first row at 54 and the second row at 78, which leaves 24 pixels per row.
         /// </summary>
-        public const int LT6_READING_X_OFF = 0x7e;
-        public const int LT6_READING_Y1_OFF = 0x36;
-        public const int LT6_READING_Y2_OFF = 0x4e;
-        public const int LT6_RULER_HEIGHT = 0x15;
+        public const int LT6_READING_X_OFF = 126;
+        public const int LT6_READING_Y1_OFF = 54;
+        public const int LT6_READING_Y2_OFF = 78;
+        public const int LT6_RULER_HEIGHT = 21;
         public const int LT6_RULER_LEFT_YPOS = 110;
-        public const int LT6_RULER_WIDTH = 0x19;
+        public const int LT6_RULER_WIDTH = 25;
         public const int LT6_RULER_XDISPLAY_BEG = 12;
         public const int LT6_RULER_XPOS = 100;
         public const int LT6_SCREEN_HEIGHT = 390;
         public const int LT6_TIMEFRAME_OFFSET = 370;
-        public const int LT6_UNIT_HEIGHT = 0x28;
+        public const int LT6_UNIT_HEIGHT = 40;
         public const int LT6_WAVEFORM_BEG_X = 23;
         public const int LT6_WAVEFORM_BEG_Y = 110;
         public const int LT6_WAVEFORM_END_X = 516;
@@ -189,15 +189,15 @@ namespace GageViewMovie
         public const int MAX_AVG_CONST_ROWS = 14;
         public const int MAX_CUSTOM_CURVE_SIZE = 6;
         public const int MAX_DATE_LEN = 10;
-        public const int MAX_DESCRIPTION_LEN = 0x20;
+        public const int MAX_DESCRIPTION_LEN = 32;
         public const int MAX_DUAL_COEFFS = 7;
         public const int MAX_FBH_REGISTRATION_CURVES = 6;
         public const int MAX_GAGEMODEL_NAME_LEN = 15;
         public const int MAX_ID_LEN = 20;
-        public const int MAX_INSPECTOR_ID_LEN = 0x20;
-        public const int MAX_LOCATION_NOTE_LEN = 0x20;
+        public const int MAX_INSPECTOR_ID_LEN = 32;
+        public const int MAX_LOCATION_NOTE_LEN = 32;
         public const int MAX_NUM_VIDEO_FLAGS = 200;
-        public const int MAX_SURVEY_NAME_LEN = 0x20;
+        public const int MAX_SURVEY_NAME_LEN = 32;
         public const int MAX_TIME_LEN = 8;
         public const int MAX_WAVEFORM_LEN = 640;
         /// <summary>
@@ -236,9 +236,9 @@ namespace GageViewMovie
         public const int READING2_ICON_HEIGHT = 15;
         public const int READING2_TYPE_HEIGHT = 48;
         public const int READING2_TYPE_WIDTH = 197;
-        public const int RULER_HEIGHT = 0x15;
+        public const int RULER_HEIGHT = 21;
         public const int RULER_LEFT_YPOS = 110;
-        public const int RULER_WIDTH = 0x19;
+        public const int RULER_WIDTH = 25;
         public const int RULER_XDISPLAY_BEG = 12;
         public const int RULER_XPOS = 0;
         public const int SCREEN_HEIGHT = 382;
@@ -257,10 +257,10 @@ namespace GageViewMovie
         public const int UNIT_OFFSET = -4;
         public const int UNIT_POS = 40;
         public const int VERT_SPACE = 12;
-        public const int WAVEFORM_BEG_X = 0x17;
+        public const int WAVEFORM_BEG_X = 23;
         public const int WAVEFORM_BEG_Y = 80;
-        public const int WAVEFORM_END_X = 0x1e8;
-        public const int WAVEFORM_END_Y = 0x169;
+        public const int WAVEFORM_END_X = 488;
+        public const int WAVEFORM_END_Y = 361;
         public const int WAVEFORM_XPOS = 0;
         public const int WAVEFORM_YPOS = 30;
         public const int WBSIZE = 275;
@@ -391,16 +391,16 @@ namespace GageViewMovie
 
     /// <summary>
     /// Member order does not match the numbers, because the values are fixed codes. The valid codes
-    /// run 0 to 0x21, and END_READING_TYPES is 0x22. A new type needs the next free code, with
+    /// run 0 to 33, and END_READING_TYPES is 34. A new type needs the next free code, with
     /// END_READING_TYPES raised above it.
     /// </summary>
     public enum E6LTReadingType
     {
-        READING_Aws_D11_D15_Weld = 0x1b,
-        READING_AWS_A = 0x1d,
+        READING_Aws_D11_D15_Weld = 27,
+        READING_AWS_A = 29,
         READING_AWS_B = 30,
-        READING_AWS_C = 0x1f,
-        READING_FlatBottomHole = 0x1a,
+        READING_AWS_C = 31,
+        READING_FlatBottomHole = 26,
         READING_Gate1AmplitudeToCurve = 11,
         READING_Gate1CurrentAmplitude = 8,
         READING_Gate1DbToCurve = 12,
@@ -414,23 +414,23 @@ namespace GageViewMovie
         READING_Gate1SurfaceDistance = 4,
         READING_Gate1SurfaceDistanceX = 5,
         READING_Gate1ToGate2 = 13,
-        READING_Gate1_dBRef = 0x20,
-        READING_Gate2AmplitudeToCurve = 0x18,
-        READING_Gate2CurrentAmplitude = 0x15,
-        READING_Gate2DbToCurve = 0x19,
-        READING_Gate2DepthToReference = 0x10,
+        READING_Gate1_dBRef = 32,
+        READING_Gate2AmplitudeToCurve = 24,
+        READING_Gate2CurrentAmplitude = 21,
+        READING_Gate2DbToCurve = 25,
+        READING_Gate2DepthToReference = 16,
         READING_Gate2Thickness = 14,
-        READING_Gate2MaximumAmplitude = 0x17,
+        READING_Gate2MaximumAmplitude = 23,
         READING_Gate2MaximumDepth = 20,
-        READING_Gate2MinimumAmplitude = 0x16,
-        READING_Gate2MinimumDepth = 0x13,
+        READING_Gate2MinimumAmplitude = 22,
+        READING_Gate2MinimumDepth = 19,
         READING_Gate2SoundPath = 15,
-        READING_Gate2SurfaceDistance = 0x11,
-        READING_Gate2SurfaceDistanceX = 0x12,
-        READING_Gate2_dBRef = 0x21,
-        READING_OverShoot = 0x1c,
+        READING_Gate2SurfaceDistance = 17,
+        READING_Gate2SurfaceDistanceX = 18,
+        READING_Gate2_dBRef = 33,
+        READING_OverShoot = 28,
         READING_Off = 0,
-        END_READING_TYPES = 0x22
+        END_READING_TYPES = 34
     }
 
     /// <summary>

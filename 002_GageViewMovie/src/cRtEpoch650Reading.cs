@@ -542,15 +542,15 @@ namespace GageViewMovie
         {
             string strIconFilename;
             strIconFilename = "icon_alarm_1_c.bmp";
-            m_Alarm1Icon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 198);
+            m_Alarm1Icon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.ALARM1_POS);
             m_measCanvas.Children.Add(m_Alarm1Icon);
 
             strIconFilename = "icon_alarm_2_c.bmp";
-            m_Alarm2Icon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 198 + 23);
+            m_Alarm2Icon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.ALARM2_POS);
             m_measCanvas.Children.Add(m_Alarm2Icon);
 
             strIconFilename = "icon_alarm_if_c.bmp";
-            m_AlarmIfIcon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 198 + 23 * 2);
+            m_AlarmIfIcon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.ALARMIf_POS);
             m_measCanvas.Children.Add(m_AlarmIfIcon);
         }
 
@@ -607,11 +607,11 @@ namespace GageViewMovie
         {
 
             string strIconFilename = "icon_gate_leg_1_c.bmp";
-            m_Leg1Icon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 152);
+            m_Leg1Icon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.LEG1_POS);
             m_measCanvas.Children.Add(m_Leg1Icon);
 
             strIconFilename = "icon_gate_leg_2_c.bmp";
-            m_Leg2Icon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 175);
+            m_Leg2Icon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.LEG2_POS);
             m_measCanvas.Children.Add(m_Leg2Icon);
 
         }
@@ -657,9 +657,9 @@ namespace GageViewMovie
             string strIconFilename;
 
             strIconFilename = "icon_xl_units_in_c.bmp";
-            double dYOffSet = 40;
+            double dYOffSet = Constants.UNIT_POS;
 
-            m_UnitIcon = CreateMeasIcon(strIconFilename, 23, 23, 489, false, false, dYOffSet);
+            m_UnitIcon = CreateMeasIcon(strIconFilename, 23, 23, Constants.READING_MEAS_ICON_X_POS, false, false, dYOffSet);
             m_measCanvas.Children.Add(m_UnitIcon);
         }
 
@@ -697,7 +697,7 @@ namespace GageViewMovie
         void SetupG1ModeTypeIcon()
         {
             string strIconFilename = "icon_gate1_edge_c.bmp";
-            m_G1ModeIcon = CreateMeasIcon(strIconFilename, 23, 23, 489, false, false, 62);
+            m_G1ModeIcon = CreateMeasIcon(strIconFilename, 23, 23, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.G1_MODE_POS);
             m_measCanvas.Children.Add(m_G1ModeIcon);
         }
 
@@ -747,7 +747,7 @@ namespace GageViewMovie
         void SetupG2ModeTypeIcon()
         {
             string strIconFilename = "icon_gate2_edge_c.bmp";
-            m_G2ModeIcon = CreateMeasIcon(strIconFilename, 23, 23, 489, false, false, 92);
+            m_G2ModeIcon = CreateMeasIcon(strIconFilename, 23, 23, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.G2_MODE_POS);
             m_measCanvas.Children.Add(m_G2ModeIcon);
         }
 
@@ -795,7 +795,7 @@ namespace GageViewMovie
         void SetupGIfModeTypeIcon()
         {
             string strIconFilename = "icon_gateif_edge_c.bmp";
-            m_GIfModeIcon = CreateMeasIcon(strIconFilename, 23, 23, 489, false, false, 122);
+            m_GIfModeIcon = CreateMeasIcon(strIconFilename, 23, 23, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.GIF_MODE_POS);
             m_measCanvas.Children.Add(m_GIfModeIcon);
         }
 
@@ -843,7 +843,7 @@ namespace GageViewMovie
         {
             string strIconFilename;
             strIconFilename = "icon_echoToEcho_bw.bmp";
-            m_EchoToEchoIcon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 359);
+            m_EchoToEchoIcon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.ECHO_TO_ECHO_POS);
             m_measCanvas.Children.Add(m_EchoToEchoIcon);
         }
 
@@ -919,7 +919,7 @@ namespace GageViewMovie
             string strIconFilename;
 
             strIconFilename = "icon_dac_opt_bw.bmp";
-            m_optionIcon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 267);
+            m_optionIcon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.OPTION_POS);
             m_measCanvas.Children.Add(m_optionIcon);
         }
 
@@ -977,7 +977,7 @@ namespace GageViewMovie
             string strIconFilename;
 
             strIconFilename = "icon_zoom_bw.bmp";
-            m_zoomIcon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 336);
+            m_zoomIcon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.ZOOM_POS);
             m_measCanvas.Children.Add(m_zoomIcon);
         }
 
@@ -1003,7 +1003,7 @@ namespace GageViewMovie
         {
             string strIconFilename;
             strIconFilename = "icon_peakmem_bw.bmp";
-            m_peakMemoryIcon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 313);
+            m_peakMemoryIcon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.PEAK_POS);
             m_measCanvas.Children.Add(m_peakMemoryIcon);
         }
 
@@ -1039,7 +1039,7 @@ namespace GageViewMovie
         {
             string strIconFilename;
             strIconFilename = "icon_csc_opt_bw.bmp";
-            m_cscOptIcon = CreateMeasIcon(strIconFilename, 23, 15, 489, false, false, 290);
+            m_cscOptIcon = CreateMeasIcon(strIconFilename, 23, 15, Constants.READING_MEAS_ICON_X_POS, false, false, Constants.CSC_POS);
             m_measCanvas.Children.Add(m_cscOptIcon);
         }
 

@@ -552,11 +552,11 @@ namespace GageViewMovie
             string strOptFilename;
 
             strOptFilename = "icon_alarm_1_c.bmp";
-            m_Alarm1Icon = CreateMeasIcon(strOptFilename, 19, 19, 94, false, false, 1);
+            m_Alarm1Icon = CreateMeasIcon(strOptFilename, Constants.LT6_ICON_WIDTH, Constants.LT6_ICON_HEIGHT, Constants.LT6_ALARM1_XPOS, false, false, Constants.LT6_ALARM1_YPOS);
             m_measCanvas.Children.Add(m_Alarm1Icon);
 
             strOptFilename = "icon_alarm_2_c.bmp";
-            m_Alarm2Icon = CreateMeasIcon(strOptFilename, 19, 19, 122, false, false, 1);
+            m_Alarm2Icon = CreateMeasIcon(strOptFilename, Constants.LT6_ICON_WIDTH, Constants.LT6_ICON_HEIGHT, Constants.LT6_ALARM2_XPOS, false, false, Constants.LT6_ALARM2_YPOS);
             m_measCanvas.Children.Add(m_Alarm2Icon);
         }
 
@@ -605,11 +605,11 @@ namespace GageViewMovie
             string strOptFilename;
 
             strOptFilename = "icon_gate_leg_1_c.bmp";
-            m_Leg1Icon = CreateMeasIcon(strOptFilename, 19, 19, 38, false, false, 1);
+            m_Leg1Icon = CreateMeasIcon(strOptFilename, Constants.LT6_ICON_WIDTH, Constants.LT6_ICON_HEIGHT, Constants.LT6_LEG1_XPOS, false, false, Constants.LT6_LEG1_YPOS);
             m_measCanvas.Children.Add(m_Leg1Icon);
 
             strOptFilename = "icon_gate_leg_2_c.bmp";
-            m_Leg2Icon = CreateMeasIcon(strOptFilename, 19, 19, 66, false, false, 1);
+            m_Leg2Icon = CreateMeasIcon(strOptFilename, Constants.LT6_ICON_WIDTH, Constants.LT6_ICON_HEIGHT, Constants.LT6_LEG2_XPOS, false, false, Constants.LT6_LEG2_YPOS);
             m_measCanvas.Children.Add(m_Leg2Icon);
         }
 
@@ -823,7 +823,7 @@ namespace GageViewMovie
         void SetUpTrackIcon()
         {
             // Sizing area units
-            m_EchoToEchoIcon = CreateMeasIcon("icon_echoToEcho_bw_6LT.bmp", 19, 19, 290, false, false, 1);
+            m_EchoToEchoIcon = CreateMeasIcon("icon_echoToEcho_bw_6LT.bmp", Constants.LT6_ICON_WIDTH, Constants.LT6_ICON_HEIGHT, Constants.LT6_ECHO_TO_ECHO_XPOS, false, false, Constants.LT6_ECHO_TO_ECHO_YPOS);
             m_measCanvas.Children.Add(m_EchoToEchoIcon);
         }
 
@@ -898,7 +898,7 @@ namespace GageViewMovie
 
         void SetupOptionIcon()
         {
-            m_optionIcon = CreateMeasIcon("icon_dac_opt_bw.bmp", 19, 19, 178, false, false, 1);
+            m_optionIcon = CreateMeasIcon("icon_dac_opt_bw.bmp", Constants.LT6_ICON_WIDTH, Constants.LT6_ICON_HEIGHT, Constants.LT6_OPTION_XPOS, false, false, Constants.LT6_OPTION_YPOS);
             m_measCanvas.Children.Add(m_optionIcon);
         }
 
@@ -987,7 +987,7 @@ namespace GageViewMovie
 
         void SetUpZoomIcon()
         {
-            m_zoomIcon = CreateMeasIcon("icon_zoom_bw.bmp", 14, 14, 262, false, false, 3);
+            m_zoomIcon = CreateMeasIcon("icon_zoom_bw.bmp", 14, 14, Constants.LT6_ZOOM_XPOS, false, false, 3);
             m_measCanvas.Children.Add(m_zoomIcon);
         }
 
@@ -1018,7 +1018,7 @@ namespace GageViewMovie
 
         void SetUpPeakMemoryIcon()
         {
-            m_peakMemoryIcon = CreateMeasIcon("icon_peakmem_bw_6LT.bmp", 16, 16, 234, false, false, 2);
+            m_peakMemoryIcon = CreateMeasIcon("icon_peakmem_bw_6LT.bmp", 16, 16, Constants.LT6_PEAK_XPOS, false, false, 2);
             m_measCanvas.Children.Add(m_peakMemoryIcon);
         }
 
@@ -1059,7 +1059,7 @@ namespace GageViewMovie
 
         void SetUpCscOptIcon()
         {
-            m_cscOptIcon = CreateMeasIcon("icon_csc_opt_bw.bmp", 19, 19, 206, false, false, 1);
+            m_cscOptIcon = CreateMeasIcon("icon_csc_opt_bw.bmp", Constants.LT6_ICON_WIDTH, Constants.LT6_ICON_HEIGHT, Constants.LT6_CSC_XPOS, false, false, Constants.LT6_CSC_YPOS);
             m_measCanvas.Children.Add(m_cscOptIcon);
         }
 
