@@ -188,11 +188,11 @@ namespace GageViewMovie
         /// </summary>
         public static int GetGridHeight()
         {
-            int iHeight = 310;
+            int iHeight = Constants.GRID_HEIGHT;
             if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_6LT)
             {
-                iHeight = 260;
-                if (IsFullScreen()) iHeight = 410;
+                iHeight = Constants.LT6_GRID_HEIGHT;
+                if (IsFullScreen()) iHeight = Constants.LT6_GRID_HEIGHT_FULL;
             }
             return iHeight;
         }

@@ -659,39 +659,39 @@ namespace GageViewMovie
         public void Setup()
         {
             m_setupdata = Global.gageMovieFile.m_MovieFileInfo.m_SetupData;
-            m_iGridWidth = 465;
-            m_iGridHeight = 310;
-            m_iWaveFormEndY = 361;
-            m_iWaveFormBegY = 80;
-            m_iDacBegY = 53;
-            m_iScreenHeight = 382;
-            m_iRulerHeight = 21;
-            m_iWaveFormBegX = 23;
-            m_iWaveFormEndX = 488;
-            m_iRulerXDisplayBeg = 12;
-            m_fYScale = 0.93F;
-            m_iTimeFrameOffSet = 395;
+            m_iGridWidth = Constants.GRID_WIDTH;
+            m_iGridHeight = Constants.GRID_HEIGHT;
+            m_iWaveFormEndY = Constants.WAVEFORM_END_Y;
+            m_iWaveFormBegY = Constants.WAVEFORM_BEG_Y;
+            m_iDacBegY = Constants.Dac_BEG_Y;
+            m_iScreenHeight = Constants.SCREEN_HEIGHT;
+            m_iRulerHeight = Constants.RULER_HEIGHT;
+            m_iWaveFormBegX = Constants.WAVEFORM_BEG_X;
+            m_iWaveFormEndX = Constants.WAVEFORM_END_X;
+            m_iRulerXDisplayBeg = Constants.RULER_XDISPLAY_BEG;
+            m_fYScale = Constants.YSCALE;
+            m_iTimeFrameOffSet = Constants.TIMEFRAME_OFFSET;
             // The closing edge of the alarm flag sits 2 pixels inside the waveform area on the
             // 650, which puts it at 486.
             m_iFlagEndX = m_iWaveFormEndX - 2;
 
             if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_6LT)
             {
-                m_iGridWidth = 443;
-                m_iGridHeight = 260;
-                m_iWaveFormEndY = 315;
-                m_iWaveFormBegY = 110;
-                m_iScreenHeight = 390;
-                m_iRulerHeight = 21;
-                m_iWaveFormBegX = 23;
-                m_iWaveFormEndX = 516;
+                m_iGridWidth = Constants.LT6_GRID_WIDTH;
+                m_iGridHeight = Constants.LT6_GRID_HEIGHT;
+                m_iWaveFormEndY = Constants.LT6_WAVEFORM_END_Y;
+                m_iWaveFormBegY = Constants.LT6_WAVEFORM_BEG_Y;
+                m_iScreenHeight = Constants.LT6_SCREEN_HEIGHT;
+                m_iRulerHeight = Constants.LT6_RULER_HEIGHT;
+                m_iWaveFormBegX = Constants.LT6_WAVEFORM_BEG_X;
+                m_iWaveFormEndX = Constants.LT6_WAVEFORM_END_X;
                 // On the 6LT the closing edge sits 52 pixels in, at 464. This is left of the grid
                 // edge at 23 + 2 + 443 = 468.
                 m_iFlagEndX = m_iWaveFormEndX - 52; // 464
-                m_iRulerXDisplayBeg = 12;
-                m_fYScale = 0.79F;
-                m_iTimeFrameOffSet = 370;
-                m_iDacBegY = 53;
+                m_iRulerXDisplayBeg = Constants.LT6_RULER_XDISPLAY_BEG;
+                m_fYScale = Constants.LT6_YSCALE;
+                m_iTimeFrameOffSet = Constants.LT6_TIMEFRAME_OFFSET;
+                m_iDacBegY = Constants.LT6_Dac_BEG_Y;
             }
         }
         #endregion

@@ -504,25 +504,25 @@ namespace GageViewMovie
             m_curCanvasFull = curCanvasFull;
             m_WfImage = WfImage;
 
-            m_iWaveFormXPos = 0;
-            m_iWaveFormYPos = 30;
-            m_iGridWidth = 465;
-            m_iGridHeight = 310;
-            m_iWaveFormEndY = 361;
-            m_iWaveFormBegY = 80;
-            m_iScreenHeight = 382;
-            m_fYScale = 0.93F;
+            m_iWaveFormXPos = Constants.WAVEFORM_XPOS;
+            m_iWaveFormYPos = Constants.WAVEFORM_YPOS;
+            m_iGridWidth = Constants.GRID_WIDTH;
+            m_iGridHeight = Constants.GRID_HEIGHT;
+            m_iWaveFormEndY = Constants.WAVEFORM_END_Y;
+            m_iWaveFormBegY = Constants.WAVEFORM_BEG_Y;
+            m_iScreenHeight = Constants.SCREEN_HEIGHT;
+            m_fYScale = Constants.YSCALE;
 
             if (Global.gageMovieFile.m_MovieFileInfo.m_eDeviceType == EDeviceType.DEVICE_6LT)
             {
-                m_iWaveFormXPos = 100;
-                m_iWaveFormYPos = 56;
-                m_iGridWidth = 443;
-                m_iGridHeight = 260;
-                m_iWaveFormEndY = 315;
-                m_iWaveFormBegY = 110;
-                m_iScreenHeight = 390;
-                m_fYScale = 0.79F;
+                m_iWaveFormXPos = Constants.LT6_WAVEFORM_XPOS;
+                m_iWaveFormYPos = Constants.LT6_WAVEFORM_YPOS;
+                m_iGridWidth = Constants.LT6_GRID_WIDTH;
+                m_iGridHeight = Constants.LT6_GRID_HEIGHT;
+                m_iWaveFormEndY = Constants.LT6_WAVEFORM_END_Y;
+                m_iWaveFormBegY = Constants.LT6_WAVEFORM_BEG_Y;
+                m_iScreenHeight = Constants.LT6_SCREEN_HEIGHT;
+                m_fYScale = Constants.LT6_YSCALE;
             }
         }
 
