@@ -10,7 +10,7 @@ namespace GageViewMovie
   /// </summary>
   public class CDgsCoefficients
   {
-    public float[] m_fCoeff = new float[7];
+    public float[] m_fCoeff = new float[Constants.MAX_DUAL_COEFFS];
     public float m_fbhMMValue;
     public float m_fbhInchValue;
     public float m_fRangeStart;

@@ -10,7 +10,7 @@ namespace GageViewMovie
         public float RangeEnd;
         public float DisplayMmValue;
         public float DisplayInchValue;
-        public float[] Coefficients = new float[7];
+        public float[] Coefficients = new float[Constants.MAX_DUAL_COEFFS];
     }
     public class DGS_DUAL_PROBE_PARAMETERS
     {
@@ -21,6 +21,6 @@ namespace GageViewMovie
         /// <summary>
         /// One coefficient set for each of up to six flat-bottom-hole registrations.
         /// </summary>
-        public DUAL_PROBE_COEFFS[] FlatBottomHoleCoeffs = new DUAL_PROBE_COEFFS[6];
+        public DUAL_PROBE_COEFFS[] FlatBottomHoleCoeffs = new DUAL_PROBE_COEFFS[Constants.MAX_FBH_REGISTRATION_CURVES];
     }
 }

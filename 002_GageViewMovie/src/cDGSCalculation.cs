@@ -19,9 +19,9 @@ namespace GageViewMovie
 
         public cDGSCalculation()
         {
-            m_arrYRegistrationBuffer = new int[275];
-            m_arrYWarningBuffer = new int[275];
-            m_arrDualCoefficients = new float[7];
+            m_arrYRegistrationBuffer = new int[Constants.WBSIZE];
+            m_arrYWarningBuffer = new int[Constants.WBSIZE];
+            m_arrDualCoefficients = new float[Constants.MAX_DUAL_COEFFS];
         }
 
         // DGS Curve calculation_____________________________

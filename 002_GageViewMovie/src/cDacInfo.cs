@@ -37,7 +37,7 @@ namespace GageViewMovie
         public float m_fCurveGainStep;
         public DB_CURVE_TYPE m_eCurveType;
         public int m_iCustomCurveCount;
-        public float[] m_fCustomCurveDb = new float[6];
+        public float[] m_fCustomCurveDb = new float[Constants.MAX_CUSTOM_CURVE_SIZE];
         public int m_iNoOfDactvgPoints;
         public SWITCH m_swTvg;
         public int m_iTvgLength;

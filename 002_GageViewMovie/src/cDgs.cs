@@ -47,11 +47,11 @@ namespace GageViewMovie
         /// <summary>
         /// Every DGS curve buffer holds 275 points, one per waveform pixel in iWaveformWidth.
         /// </summary>
-        private short[] m_arXDGSBuffer = new short[275];
-        private int[] m_arYRegistrationBuffer = new int[275];
-        private int[] m_arYWarningBuffer = new int[275];
-        private int[] m_arYWarning2Buffer = new int[275];
-        private int[] m_arYWarning3Buffer = new int[275];
+        private short[] m_arXDGSBuffer = new short[Constants.WBSIZE];
+        private int[] m_arYRegistrationBuffer = new int[Constants.WBSIZE];
+        private int[] m_arYWarningBuffer = new int[Constants.WBSIZE];
+        private int[] m_arYWarning2Buffer = new int[Constants.WBSIZE];
+        private int[] m_arYWarning3Buffer = new int[Constants.WBSIZE];
         /// <summary>
         /// Sized from MAX_DUAL_COEFFS (7), which equals the fixed length of m_arDualCoefficients in
         /// DgsMasterStructure; change both together.

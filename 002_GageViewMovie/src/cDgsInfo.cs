@@ -158,7 +158,7 @@ namespace GageViewMovie
 
             if (WarningMultiplier != 0)
             {
-                m_fWarning1Data = new float[275];
+                m_fWarning1Data = new float[Constants.WBSIZE];
                 for (int i = 0; i < iNumPoints; i++)
                 {
                     m_fWarning1Data[i] = m_fRegistration[i] * WarningMultiplier;
@@ -169,7 +169,7 @@ namespace GageViewMovie
 
             if (WarningMultiplier2 != 0)
             {
-                m_fWarning2Data = new float[275];
+                m_fWarning2Data = new float[Constants.WBSIZE];
                 for (int i = 0; i < iNumPoints; i++)
                 {
                     m_fWarning2Data[i] = m_fRegistration[i] * WarningMultiplier2;
@@ -180,7 +180,7 @@ namespace GageViewMovie
 
             if (WarningMultiplier3 != 0)
             {
-                m_fWarning3Data = new float[275];
+                m_fWarning3Data = new float[Constants.WBSIZE];
                 for (int i = 0; i < iNumPoints; i++)
                 {
                     m_fWarning3Data[i] = m_fRegistration[i] * WarningMultiplier3;
@@ -222,9 +222,9 @@ namespace GageViewMovie
                 m_oDgsMasterStructure.m_fWarningLevel = m_fWarningLevel_in;
 
 
-                short[] arXData = new short[275];
-                int[] arYData = new int[275];
-                int[] arZData = new int[275];
+                short[] arXData = new short[Constants.WBSIZE];
+                int[] arYData = new int[Constants.WBSIZE];
+                int[] arZData = new int[Constants.WBSIZE];
 
                 float m_fReferenceGain = 0.0f;
 
@@ -319,7 +319,7 @@ namespace GageViewMovie
 
                         // The curve is drawn at 95% of the computed amplitude.
                         float fFactor = 0.95f;
-                        m_fRegistration = new float[275];
+                        m_fRegistration = new float[Constants.WBSIZE];
 
                         float fxRegFactor = 275.0f / Global.GetWaveFormNumPT();
 

@@ -193,9 +193,9 @@ namespace GageViewMovie
             m_MovieFileInfo.m_VideoHeader.m_iTotalVideoFlagCount = ReadInt();
             // The flag table always holds 200 entries, regardless of m_iTotalVideoFlagCount,
             // because the file reserves fixed space for it.
-            m_MovieFileInfo.m_VideoHeader.m_iVideoRecordFlag = new int[200];
+            m_MovieFileInfo.m_VideoHeader.m_iVideoRecordFlag = new int[Constants.MAX_NUM_VIDEO_FLAGS];
 
-            for (int i = 0; i < 200; i++)
+            for (int i = 0; i < Constants.MAX_NUM_VIDEO_FLAGS; i++)
             {
                 m_MovieFileInfo.m_VideoHeader.m_iVideoRecordFlag[i] = ReadInt();
             }
@@ -382,18 +382,18 @@ namespace GageViewMovie
             optData.m_bd_iCustomCurveCount = ReadInt16();
             ReadBuffer(2);
             // Always 6 custom curve values in the file, independent of m_bd_iCustomCurveCount.
-            optData.m_bd_fCustomCurveDb = new float[6];
-            for (int i = 0; i < 6; i++)
+            optData.m_bd_fCustomCurveDb = new float[Constants.MAX_CUSTOM_CURVE_SIZE];
+            for (int i = 0; i < Constants.MAX_CUSTOM_CURVE_SIZE; i++)
             {
                 optData.m_bd_fCustomCurveDb[i] = ReadFloat();
             }
-            optData.m_bd_fTvgTime = new float[50];
-            for (int i = 0; i < 50; i++)
+            optData.m_bd_fTvgTime = new float[Constants.TVG_BUF_SIZE];
+            for (int i = 0; i < Constants.TVG_BUF_SIZE; i++)
             {
                 optData.m_bd_fTvgTime[i] = ReadFloat();
             }
-            optData.m_bd_fTvgGain = new float[50];
-            for (int i = 0; i < 50; i++)
+            optData.m_bd_fTvgGain = new float[Constants.TVG_BUF_SIZE];
+            for (int i = 0; i < Constants.TVG_BUF_SIZE; i++)
             {
                 optData.m_bd_fTvgGain[i] = ReadFloat();
             }
@@ -480,18 +480,18 @@ namespace GageViewMovie
             // layout.
             optData.m_bd_iCustomCurveCount = ReadInt16();
             ReadBuffer(2);
-            optData.m_bd_fCustomCurveDb = new float[6];
-            for (int i = 0; i < 6; i++)
+            optData.m_bd_fCustomCurveDb = new float[Constants.MAX_CUSTOM_CURVE_SIZE];
+            for (int i = 0; i < Constants.MAX_CUSTOM_CURVE_SIZE; i++)
             {
                 optData.m_bd_fCustomCurveDb[i] = ReadFloat();
             }
-            optData.m_bd_fTvgTime = new float[50];
-            for (int i = 0; i < 50; i++)
+            optData.m_bd_fTvgTime = new float[Constants.TVG_BUF_SIZE];
+            for (int i = 0; i < Constants.TVG_BUF_SIZE; i++)
             {
                 optData.m_bd_fTvgTime[i] = ReadFloat();
             }
-            optData.m_bd_fTvgGain = new float[50];
-            for (int i = 0; i < 50; i++)
+            optData.m_bd_fTvgGain = new float[Constants.TVG_BUF_SIZE];
+            for (int i = 0; i < Constants.TVG_BUF_SIZE; i++)
             {
                 optData.m_bd_fTvgGain[i] = ReadFloat();
             }
@@ -1076,24 +1076,24 @@ namespace GageViewMovie
                 waveformData.m_iTimeInMillisec = ReadIntLong();
                
                 // Each sample is one unsigned byte, 0–255, widened to uint.
-                waveformData.m_iMaxData = new uint[640];
-                for (int i = 0; i < 640; i++)
+                waveformData.m_iMaxData = new uint[Constants.MAX_WAVEFORM_LEN];
+                for (int i = 0; i < Constants.MAX_WAVEFORM_LEN; i++)
                 {                   
                     waveformData.m_iMaxData[i] = ReadInt8();
                 }
-                waveformData.m_iMinData = new uint[640];
-                for (int i = 0; i < 640; i++)
+                waveformData.m_iMinData = new uint[Constants.MAX_WAVEFORM_LEN];
+                for (int i = 0; i < Constants.MAX_WAVEFORM_LEN; i++)
                 {                   
                     waveformData.m_iMinData[i] = ReadInt8();
                 }
 
-                waveformData.m_iPeakmemMaxData = new uint[640];
-                for (int i = 0; i < 640; i++)
+                waveformData.m_iPeakmemMaxData = new uint[Constants.MAX_WAVEFORM_LEN];
+                for (int i = 0; i < Constants.MAX_WAVEFORM_LEN; i++)
                 {
                     waveformData.m_iPeakmemMaxData[i] = ReadInt8();
                 }
-                waveformData.m_iPeakmemMinData = new uint[640];
-                for (int i = 0; i < 640; i++)
+                waveformData.m_iPeakmemMinData = new uint[Constants.MAX_WAVEFORM_LEN];
+                for (int i = 0; i < Constants.MAX_WAVEFORM_LEN; i++)
                 {
                     waveformData.m_iPeakmemMinData[i] = ReadInt8();
                 }
