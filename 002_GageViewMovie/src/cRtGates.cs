@@ -603,15 +603,15 @@ namespace GageViewMovie
         /// or off IF gate use the stored sound path. Every branch raises the result to at least the
         /// gate start.
         /// </summary>
-        private int GetAdjustSouthpathDueToIfGate()
+        private int GetAdjustSoundpathDueToIfGate()
         {
-            int iSouthPath = m_gateData.m_iSoundpath;
+            int iSoundPath = m_gateData.m_iSoundpath;
             if (m_gateData.m_eGateNumber == EGateNumber.IFGATE)
-                return iSouthPath;
+                return iSoundPath;
             if (m_gateIfData == null)
-                return iSouthPath;
+                return iSoundPath;
             if (m_gateIfData.m_swStatus == SWITCH.OFF)
-                return iSouthPath;
+                return iSoundPath;
 
             if (m_gateIfData.m_eTrackType == GATE_TRACK_TYPE.GATE_IF_RUNON)
             {
@@ -628,10 +628,10 @@ namespace GageViewMovie
                 // become 0.
                 float fVal = ((m_gateRealTimeData.m_fGateSoundPath_us - gateIfSoundPath - m_gateData.m_fDelay) * m_gateIfData.m_fPixel);
 
-                iSouthPath = (fVal >= 0) ? (int)fVal : 0;
+                iSoundPath = (fVal >= 0) ? (int)fVal : 0;
 
-                if (iSouthPath < m_gateData.m_iXPos)
-                    iSouthPath = m_gateData.m_iXPos;
+                if (iSoundPath < m_gateData.m_iXPos)
+                    iSoundPath = m_gateData.m_iXPos;
 
 
             }
@@ -652,19 +652,19 @@ namespace GageViewMovie
 
                 float fVal = ((m_gateRealTimeData.m_fGateSoundPath_us - gateIfSoundPath - m_gateData.m_fDelay) * m_gateIfData.m_fPixel);
 
-                iSouthPath = (fVal >= 0) ? (int)fVal : 0;
+                iSoundPath = (fVal >= 0) ? (int)fVal : 0;
 
-                if (iSouthPath < m_gateData.m_iXPos)
-                    iSouthPath = m_gateData.m_iXPos;
+                if (iSoundPath < m_gateData.m_iXPos)
+                    iSoundPath = m_gateData.m_iXPos;
 
             }
             else
             {
-                if (iSouthPath < m_gateData.m_iXPos)
-                    iSouthPath = m_gateData.m_iXPos;
+                if (iSoundPath < m_gateData.m_iXPos)
+                    iSoundPath = m_gateData.m_iXPos;
             }
 
-            return iSouthPath;
+            return iSoundPath;
 
 
         }
@@ -674,19 +674,19 @@ namespace GageViewMovie
             float dy = m_iGridHeight / m_fYMaxPixelHeight;
 
 
-            int iSouthPath = GetAdjustSouthpathDueToIfGate();
+            int iSoundPath = GetAdjustSoundpathDueToIfGate();
 
             // -1 is a sentinel meaning no triangle.
-            if (iSouthPath == -1)
+            if (iSoundPath == -1)
                 return;
             // The X is clamped to 490 points at most. A negative value becomes 1, though the raise
             // to the gate start has already applied.
-            if (iSouthPath > 490)
-                iSouthPath = 490;
-            if (iSouthPath < 0)
-                iSouthPath = 1;
+            if (iSoundPath > 490)
+                iSoundPath = 490;
+            if (iSoundPath < 0)
+                iSoundPath = 1;
       
-            float fXvalue = m_iLeft + dx * iSouthPath;
+            float fXvalue = m_iLeft + dx * iSoundPath;
 
             if(fXvalue < m_iLeft)
                 fXvalue = m_iLeft;
