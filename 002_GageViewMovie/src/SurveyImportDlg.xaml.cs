@@ -13,7 +13,7 @@ using System.Text.RegularExpressions;
 namespace GageViewMovie
 {
     /// <summary>
-    /// Interaction logic for MovieImportDlg.xaml
+    /// Interaction logic for SurveyImportDlg.xaml
     /// </summary>
     public partial class SurveyImportDlg : Window
     {
